@@ -1,0 +1,78 @@
+using UnityEngine;
+
+public class BuffListPopup : PopupUI
+{
+    public ScrollViewGrid m_grid;
+
+    public override void SetPopupInfo(PopupType popupType, PopupData popupData, System.Action okAction = null, System.Action cancelAction = null, object param = null)
+    {
+		// A weapon can add two cells, one for its collection buff and one for max enchant.
+		foreach ( var weapon in DH_Singleton<CollectManager>.Instance.Data)
+        {
+            if ((bool)weapon.Value)
+            {
+                var cell = createBuffListCell();
+                if ((bool)cell)
+                {
+                    cell.Show(string.Format(LangPack.Get("BuffListCellCollect"), weapon.Value.Data.name, weapon.Value.WeaponData.GetCollectBuffDesc()));
+                }
+            }
+            
+            // Unlike the check above, this reads weapon.Value without a null check, so a null
+            // entry here would throw.
+            if( weapon.Value.isMaxEnchant)
+            {
+                var cell = createBuffListCell();
+                if ((bool)cell)
+                {
+                    cell.Show(string.Format(LangPack.Get("BuffListCell20Enchant"), weapon.Value.Data.name, weapon.Value.WeaponData.Get20EnchantBuffDesc()));
+                }
+            }
+        }
+
+        if ((bool)SMUser.Instance.EquipCharacter && (bool)SMUser.Instance.EquipCharacter.equipWeapon)
+        {
+            if (0 < SMUser.Instance.EquipCharacter.equipWeapon.Skills.Count)
+            {
+                for (int i = 0; i < SMUser.Instance.EquipCharacter.equipWeapon.Skills.Count; i++)
+                {
+                    var cell = createBuffListCell();
+                    if ((bool)cell)
+                    {
+                        // Uses an NGUI colour tag for the skill text; [-] ends the colour.
+                        const string BUFF_SKILL_DESC_FORMAT = "{0} - [00b5feff] {1}[-]";
+                        cell.Show(string.Format(BUFF_SKILL_DESC_FORMAT, SMUser.Instance.EquipCharacter.equipWeapon.Data.name, SMUser.Instance.EquipCharacter.equipWeapon.GetSkillDesc(i)));
+                    }
+                }
+            }
+        }
+        
+		if ((bool)m_grid)
+		{
+			// Called once after all cells are added, so the grid lays them out together.
+			m_grid.reposition();
+		}
+
+        base.SetPopupInfo(popupType, popupData, okAction, cancelAction, param);
+    }
+
+    BuffListCell createBuffListCell()
+    {
+        // Returns null when there is no grid or template, or when the template has no
+        // BuffListCell; callers check for this and skip the entry.
+        if((bool)m_grid && (bool)m_grid.scrollViewItem)
+        {
+            var obj = Instantiate(m_grid.scrollViewItem);
+            var cell = obj.GetComponent<BuffListCell>();
+            if((bool)cell)
+            {
+                // Cells are parented to the grid with unit scale, so the grid's scale is not
+                // applied twice.
+                cell.cacheTransform.parent = m_grid.cacheTransform;
+                cell.cacheTransform.localScale = Vector3.one;
+                return cell;
+            }
+        }
+        return null;
+    }
+}
