@@ -70,16 +70,15 @@ public class AutoNguiSpriteAnim : MonoBehaviour
         }
         targetSprite = GetComponent<UISprite>();        
         currentIndex = 0;
-        // The branches look swapped: a default name shows the first frame, an empty one sets the
-        // empty name. Left as is.
+        // A default name is shown when set, otherwise the first frame.
         if (defaultSpriteName != string.Empty)
         {
-            // Throws if spriteList is empty while a default name is set.
-            targetSprite.spriteName = prefix + spriteList[currentIndex];
+            targetSprite.spriteName = defaultSpriteName;
         }
         else
         {
-            targetSprite.spriteName = defaultSpriteName;
+            // Throws if spriteList is empty while no default name is set.
+            targetSprite.spriteName = prefix + spriteList[currentIndex];
         }
         targetSprite.MakePixelPerfect();
     }

@@ -56,8 +56,6 @@ public class BoxResultObject : RHMonoBehaviour
                         break;
                 }
                 Util.SetUISpriteFileName(m_wealthSprite, str);
-                // m_soundName is only ever set, never reset, so once an object shows a currency
-                // reward it keeps the gold sound on later reuse.
                 m_soundName = "in_gold";
             }
         }
@@ -96,6 +94,7 @@ public class BoxResultObject : RHMonoBehaviour
                 }
 
                 Util.SetUISpriteFileName(m_materialSprite, str);
+                m_soundName = "in_item";
             }
         }
 

@@ -5,7 +5,7 @@ public class BuffManager : DH_Singleton<BuffManager> {
 
     /// <summary>
     /// Sums one stat from three sources: every matching skill on the equipped weapon, the
-    /// collection bonus, and an active potion only while in the Game scene.
+    /// collection bonus, and an active potion only while in the Lobby.
     /// </summary>
     public float GetBuffValue(SkillType type)
     {
@@ -27,9 +27,9 @@ public class BuffManager : DH_Singleton<BuffManager> {
             value += CollectManager.Instance.Skills[type].Value;
         }
 
-        // Potions count only in the Game scene, so values read in other scenes leave out potion
-        // buffs.
-        if (SceneTransitionManager.Instance.scene == SceneType.Game) {
+        // Potions count only in the Lobby, where units are fought, so values read in other scenes
+        // leave out potion buffs.
+        if (SceneTransitionManager.Instance.scene == SceneTransitionManager.Scene.Lobby) {
 
             Potion p = PotionManager.Instance.GetPotionWithSkillType(type);
             if (p && p.isUse) {

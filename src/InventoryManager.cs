@@ -134,9 +134,7 @@ public class InventoryManager : DH_Singleton<InventoryManager>
 	{
 		// 착용중인 무기면 기본무기로 무장함.
 		SMCharacter equipCharacter = SMUser.Instance.EquipCharacter;
-		// Any equipped character with a weapon switches to the default weapon, whichever weapon is
-		// being destroyed.
-		if(equipCharacter && equipCharacter.equipWeapon && weapon)
+		if(equipCharacter && weapon && equipCharacter.equipWeapon == weapon)
 		{
 			equipCharacter.EquipWeapon(GetDefaultWeapon(), true);
 		}

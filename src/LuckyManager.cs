@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using MovieManager;
-using CMProtocol;
 
 
 public class PurchaseResult : Nullable

@@ -2,7 +2,6 @@ using System;
 using SA.Common.Pattern;
 using Spine.Unity;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class RoulettePopup : PopupUI {
 	public static int ROULETTE_REWARD_POOL_ID = 1;

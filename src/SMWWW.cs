@@ -93,11 +93,11 @@ public class SMWWW : MonoBehaviour
 
 			if (UPDATE_SERVER_TIME <= timespan.TotalSeconds)
 			{
-				System.Net.HttpWebRequest wr = (System.Net.HttpWebRequest)System.Net.WebRequest.Create("http://www.google.com");
+				System.Net.HttpWebRequest wr = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(Config.TIME_SERVER_URL);
 
 				if (wr == null)
 				{
-					wr = (System.Net.HttpWebRequest)System.Net.WebRequest.Create("http://203.0.113.10:8080");
+					wr = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(Config.TIME_SERVER_SUB_URL);
 				}
 
 				if (wr != null)
@@ -150,14 +150,14 @@ public class SMWWW : MonoBehaviour
 		dict.Add("productId", productId);
 		dict.Add("token", token);
 
-		string body = MiniJson.Serialize(dict);
+		string body = MiniJSON.Json.Serialize(dict);
 		byte[] data = System.Text.Encoding.UTF8.GetBytes(body);
 
 		Dictionary<string, string> headers = new Dictionary<string, string>();
 		headers = form.headers;
 
 		headers["Content-Type"] = "application/json";
-		WWW web = new WWW("http://203.0.113.20:8080/checkreceipt/checkReceipt", data, headers);
+		WWW web = new WWW(Config.RECEIPT_CHECK_URL, data, headers);
 
 		do
 		{

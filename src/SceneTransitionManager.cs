@@ -79,13 +79,15 @@ public class SceneTransitionManager : MonoBehaviour
 	{
         if(m_tweenAlpha)
             m_tweenAlpha.AddOnFinished(() => {
-                if (m_callback != null) m_callback();
+                // Cleared before it runs, so a Hide called from the callback keeps its own callback.
+                var callback = m_callback;
                 m_callback = null;
+                if (callback != null) callback();
             });
     }
 
     // 매니저에서 Show 호출하면 SceneTransitionManager 가 알아서 pose 에 대해 연출 후 Scene 을 로드 해준다.
-    public void Show(Scene scene, System.Action showCallback, System.Action HideCallback, bool windEffect = false)
+    public void Show(Scene scene, System.Action showCallback = null, System.Action HideCallback = null, bool windEffect = false)
     {
         // Only Awaken, WeaponFactory and Challenge save the last connect time before the
         // transition.

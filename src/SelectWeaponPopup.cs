@@ -51,10 +51,10 @@ public class SelectWeaponPopup : PopupUI {
 	}
 
 	/// <summary>
-	/// This returns the weapon count, not the row count.
+	/// The row count: DEFAULT_COL weapons a row, the last row rounded up.
 	/// </summary>
 	public int OnGetItemCount() {
-		return m_datas.Count;
+		return (m_datas.Count + DEFAULT_COL - 1) / DEFAULT_COL;
 	}
 
 	private bool isSelectWeapon(Weapon weapon) {

@@ -1,0 +1,11 @@
+// PLACEHOLDER from gaps/signatures.cs.txt: replace with the real type in src/<Type>.cs and delete this file.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class LangPack
+{
+    public enum LangType { korea }
+    public static LangType langType;
+    public static string Get(string key) { return key; }
+}

@@ -1,0 +1,10 @@
+// PLACEHOLDER from gaps/signatures.cs.txt: replace with the real type in src/<Type>.cs and delete this file.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class RHMonoBehaviour : MonoBehaviour
+{
+    public GameObject cacheGameObject { get { return null; } }
+    public Transform cacheTransform { get { return null; } }
+}

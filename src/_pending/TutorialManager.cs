@@ -1,0 +1,10 @@
+// PLACEHOLDER from gaps/signatures.cs.txt: replace with the real type in src/<Type>.cs and delete this file.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class TutorialManager : DH_Singleton<TutorialManager>
+{
+    public bool isLobbyTutorial; public TutorialData tutorialData;
+    public void CheckMakeWeaponTutorial() { }
+}
