@@ -26,6 +26,15 @@ public static class Config
     public const string SAVE_ITEM_KEY = "SAVE_ITEM_KEY";
     public const string SAVE_TOWER_LEVEL_RECORD_KEY = "SAVE_TOWER_LEVEL_RECORD_KEY";
     public const string SAVE_ROULETTE_KEY = "SAVE_ROULETTE_KEY";
+    public const string SAVE_WEALTH_KEY = "SAVE_WEALTH_KEY";
+    public const string SAVE_USER_KEY = "SAVE_USER_KEY";
+    public const string SAVE_CHARACTER_KEY = "SAVE_CHARACTER_KEY";
+    public const string SAVE_BOX_KEY = "SAVE_BOX_KEY";
+    public const string SAVE_COLLECT_KEY = "SAVE_COLLECT_KEY";
+    public const string SAVE_ACHIEVEMENT_KEY = "SAVE_ACHIEVEMENT_KEY";
+    public const string SAVE_TUTORIAL_KEY = "SAVE_TUTORIAL_KEY";
+    public const string SAVE_QUICK_SLOT_KEY = "SAVE_QUICK_SLOT_KEY";
+    public const string SAVE_POTION_KEY = "SAVE_POTION_KEY";
 
     // Key of the save-data cipher (Util.Encrypt / Util.Decrypt)
     public const string ENCRYPT_KEY = "SM_SAVE_DATA_KEY";

@@ -1,0 +1,19 @@
+/// <summary>
+/// Plain-class singleton: the first read of Instance creates the one shared object.
+/// </summary>
+public class DH_Singleton<T> where T : class, new()
+{
+	private static T s_instance;
+
+	public static T Instance
+	{
+		get
+		{
+			if(s_instance == null)
+			{
+				s_instance = new T();
+			}
+			return s_instance;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+public enum PriceType
+{
+    Gold,
+    Diamond,
+    Cash,
+    None
+}

@@ -1,0 +1,49 @@
+/// <summary>
+/// Base table row: id, name and descript. Two rows of the same type with the same id are equal,
+/// so a table that loads a row twice keeps one.
+/// </summary>
+public class RHEntity : Nullable
+{
+    public RHEntity( JSONObject data )
+    {
+        if( data != null )
+        {
+            Init( data );
+        }
+    }
+
+    public int id { get; protected set; }
+    public string name { get; protected set; }
+    public string descript { get; protected set; }
+
+    #region Init & Update
+    public virtual void Init( JSONObject data )
+    {
+        this.setDatas( data );
+    }
+
+    public virtual void Update( JSONObject data )
+    {
+        this.setDatas( data );
+    }
+
+    void setDatas( JSONObject data )
+    {
+        // Columns the row lacks keep their previous values.
+        if( data.Get( "id" ) != null ) id = data.GetInt( "id" );
+        if( data.Get( "name" ) != null ) name = data.GetString( "name" );
+        if( data.Get( "descript" ) != null ) descript = data.GetString( "descript" );
+    }
+    #endregion
+
+    public override bool Equals( object obj )
+    {
+        RHEntity other = obj as RHEntity;
+        return !ReferenceEquals( other, null ) && other.GetType() == GetType() && other.id == id;
+    }
+
+    public override int GetHashCode()
+    {
+        return GetType().GetHashCode() ^ id;
+    }
+}

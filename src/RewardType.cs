@@ -1,0 +1,11 @@
+public enum RewardType
+{
+    None,
+    Gold,
+    Diamond,
+    Item,
+    Material,
+    Potion,
+    Box,
+    TowerTicket
+}

@@ -1,0 +1,6 @@
+public enum SkillMode
+{
+    Passive,
+    Active,
+    None
+}

@@ -1,0 +1,10 @@
+public enum SkillType
+{
+    Attack,
+    AttackSpeed,
+    HP,
+    CriticalDamage,
+    CriticalRate,
+    DropBoxRate,
+    None
+}

@@ -1,6 +1,0 @@
-// PLACEHOLDER from gaps/signatures.cs.txt: replace with the real type in src/<Type>.cs and delete this file.
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-
-public class BoxData : RHEntity { public BoxData() : base(null) { } }

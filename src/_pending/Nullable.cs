@@ -1,9 +1,0 @@
-// PLACEHOLDER from gaps/signatures.cs.txt: replace with the real type in src/<Type>.cs and delete this file.
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-
-public class Nullable
-{
-    public static implicit operator bool(Nullable o) { return !ReferenceEquals(o, null); }
-}
