@@ -229,6 +229,8 @@ namespace UnityEngine
 	{
 		static System.Random s_random = new System.Random();
 
+		public static void InitState(int seed) { s_random = new System.Random(seed); }
+
 		// In [0, 1], both ends included.
 		public static float value { get { return s_random.Next(0, (1 << 24) + 1) / (float)(1 << 24); } }
 
