@@ -28,35 +28,9 @@ public class DropEntity : RHEntity
 
     void setDatas( JSONObject data )
     {
-        if( data.Get( "BoxOpenMaterials" ) != null && 0 < data.GetString( "BoxOpenMaterials" ).Length )
-        {
-            string[] ids = data.GetString( "BoxOpenMaterials" ).Split( '/' );
-            BoxOpenMaterials = new int[ ids.Length ];
-            for(int i = 0 ; i < ids.Length ; ++i)
-            {
-                BoxOpenMaterials[ i ] = int.Parse( ids[ i ] );
-            }
-        }
-
-        if( data.Get( "BoxOpenMaterialRate" ) != null && 0 < data.GetString( "BoxOpenMaterialRate" ).Length )
-        {
-            string[] rates = data.GetString( "BoxOpenMaterialRate" ).Split( '/' );
-            BoxOpenMaterialRate = new float[ rates.Length ];
-            for(int i = 0 ; i < rates.Length ; ++i)
-            {
-                BoxOpenMaterialRate[ i ] = float.Parse( rates[ i ] );
-            }
-        }
-
-        if( data.Get( "BoxOpenItems" ) != null && 0 < data.GetString( "BoxOpenItems" ).Length )
-        {
-            string[] ids = data.GetString( "BoxOpenItems" ).Split( '/' );
-            BoxOpenItems = new int[ ids.Length ];
-            for(int i = 0 ; i < ids.Length ; ++i)
-            {
-                BoxOpenItems[ i ] = int.Parse( ids[ i ] );
-            }
-        }
+        if( 0 < data.GetString( "BoxOpenMaterials" ).Length ) BoxOpenMaterials = parseInts( data.GetString( "BoxOpenMaterials" ) );
+        if( 0 < data.GetString( "BoxOpenMaterialRate" ).Length ) BoxOpenMaterialRate = parseFloats( data.GetString( "BoxOpenMaterialRate" ) );
+        if( 0 < data.GetString( "BoxOpenItems" ).Length ) BoxOpenItems = parseInts( data.GetString( "BoxOpenItems" ) );
     }
     #endregion
 }

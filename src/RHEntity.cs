@@ -34,6 +34,31 @@ public class RHEntity : Nullable
         if( data.Get( "name" ) != null ) name = data.GetString( "name" );
         if( data.Get( "descript" ) != null ) descript = data.GetString( "descript" );
     }
+
+    /// <summary>
+    /// A slash list such as "1/2/3".
+    /// </summary>
+    protected static int[] parseInts( string s )
+    {
+        string[] values = s.Split( '/' );
+        int[] result = new int[ values.Length ];
+        for(int i = 0 ; i < values.Length ; ++i)
+        {
+            result[ i ] = int.Parse( values[ i ] );
+        }
+        return result;
+    }
+
+    protected static float[] parseFloats( string s )
+    {
+        string[] values = s.Split( '/' );
+        float[] result = new float[ values.Length ];
+        for(int i = 0 ; i < values.Length ; ++i)
+        {
+            result[ i ] = float.Parse( values[ i ] );
+        }
+        return result;
+    }
     #endregion
 
     public override bool Equals( object obj )

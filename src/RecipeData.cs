@@ -38,16 +38,5 @@ public class RecipeData : RHEntity
         if( 0 < data.GetString( "ItemIDs" ).Length ) ItemIDs = parseInts( data.GetString( "ItemIDs" ) );
         if( 0 < data.GetString( "ItemValues" ).Length ) ItemValues = parseInts( data.GetString( "ItemValues" ) );
     }
-
-    static int[] parseInts( string s )
-    {
-        string[] values = s.Split( '/' );
-        int[] result = new int[ values.Length ];
-        for(int i = 0 ; i < values.Length ; ++i)
-        {
-            result[ i ] = int.Parse( values[ i ] );
-        }
-        return result;
-    }
     #endregion
 }

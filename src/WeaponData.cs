@@ -95,28 +95,6 @@ public class WeaponData : InventoryEntity
 
         IgaworkFirstMake = data.GetString( "IgaworkFirstMake" );
     }
-
-    static int[] parseInts( string s )
-    {
-        string[] values = s.Split( '/' );
-        int[] result = new int[ values.Length ];
-        for(int i = 0 ; i < values.Length ; ++i)
-        {
-            result[ i ] = int.Parse( values[ i ] );
-        }
-        return result;
-    }
-
-    static float[] parseFloats( string s )
-    {
-        string[] values = s.Split( '/' );
-        float[] result = new float[ values.Length ];
-        for(int i = 0 ; i < values.Length ; ++i)
-        {
-            result[ i ] = float.Parse( values[ i ] );
-        }
-        return result;
-    }
     #endregion
 
     /// <summary>

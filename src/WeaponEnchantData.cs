@@ -47,17 +47,6 @@ public class WeaponEnchantData : RHEntity
         if( 0 < data.GetString( "MaterialMultiples" ).Length ) MaterialMultiples = parseInts( data.GetString( "MaterialMultiples" ) );
         if( 0 < data.GetString( "ItemMultiples" ).Length ) ItemMultiples = parseInts( data.GetString( "ItemMultiples" ) );
     }
-
-    static int[] parseInts( string s )
-    {
-        string[] values = s.Split( '/' );
-        int[] result = new int[ values.Length ];
-        for(int i = 0 ; i < values.Length ; ++i)
-        {
-            result[ i ] = int.Parse( values[ i ] );
-        }
-        return result;
-    }
     #endregion
 
     /// <summary>
