@@ -36,6 +36,7 @@ public static class Host
 	// inactive object that SplashUI activates.
 	public static SplashUI BuildSplash()
 	{
+		Debug.Log("Scene: Splash");
 		var root = new GameObject("Splash");
 		root.AddComponent<UIRoot>();
 		var splash = root.AddComponent<SplashUI>();

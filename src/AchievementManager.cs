@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using MiniJSON;
 
 /// <summary>
-/// Achievement counters (by type and sub id) with how much of each has been rewarded, and the
-/// record of weapon ids crafted at least once.
+/// Achievement counters (by type and sub id), and the record of weapon ids crafted at least once.
 /// </summary>
 public class AchievementManager : DH_Singleton<AchievementManager>
 {
@@ -13,23 +12,15 @@ public class AchievementManager : DH_Singleton<AchievementManager>
 		public AchievementType type;
 		public int sub;
 		public int value;
-		public int rewardedValue;
 	}
 
 	private List<Counter> m_counters = new List<Counter>();
 	private List<int> m_makeWeapons = new List<int>();
 
-	// True while some counter has progress beyond what was rewarded.
+	// True while some counter has progress; nothing here claims a reward yet.
 	public bool IsRewardAchievement()
 	{
-		for(int nIndex = 0; nIndex < m_counters.Count; ++nIndex)
-		{
-			if(m_counters[nIndex].rewardedValue < m_counters[nIndex].value)
-			{
-				return true;
-			}
-		}
-		return false;
+		return m_counters.Exists(c => 0 < c.value);
 	}
 
 	public bool isMakeWeapon(int weaponId)
@@ -80,7 +71,6 @@ public class AchievementManager : DH_Singleton<AchievementManager>
 					counter.type = (AchievementType)Util.Parse<AchievementType>((string)counterData["Type"]);
 					counter.sub = (int)(long)counterData["Sub"];
 					counter.value = (int)(long)counterData["Value"];
-					counter.rewardedValue = (int)(long)counterData["RewardedValue"];
 					m_counters.Add(counter);
 				}
 
@@ -101,7 +91,6 @@ public class AchievementManager : DH_Singleton<AchievementManager>
 			counterData.Add("Type", m_counters[nIndex].type.ToString());
 			counterData.Add("Sub", m_counters[nIndex].sub);
 			counterData.Add("Value", m_counters[nIndex].value);
-			counterData.Add("RewardedValue", m_counters[nIndex].rewardedValue);
 			counters.Add(counterData);
 		}
 

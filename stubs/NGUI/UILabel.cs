@@ -11,7 +11,6 @@ public class UILabel : UIWidget
 
 	public string text { get { return m_text; } set { m_text = value ?? ""; } }
 
-	public int fontSize { get { return m_fontSize; } set { m_fontSize = value; } }
 
 	// Each visible character is half the font size wide; each line is one font size high.
 	public Vector2 printedSize

@@ -5,9 +5,6 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once }
-
-	public Style style = Style.Once;
 	public float delay = 0f;
 	public float duration = 1f;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
@@ -16,12 +13,6 @@ public abstract class UITweener : MonoBehaviour
 	bool m_forward = true;
 	bool m_started = false;
 	float m_delayLeft = 0f;
-
-	public float tweenFactor
-	{
-		get { return (float)m_factor; }
-		set { m_factor = System.Math.Clamp(value, 0f, 1f); Sample((float)m_factor); }
-	}
 
 	public void AddOnFinished(EventDelegate.Callback callback)
 	{

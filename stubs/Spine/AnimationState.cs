@@ -31,8 +31,6 @@ namespace Spine
 		public Animation Animation { get; private set; }
 
 		public bool Loop { get; set; }
-
-		public float TrackTime { get { return (float)time; } }
 	}
 
 	public class AnimationState
@@ -77,11 +75,6 @@ namespace Spine
 				m_tracks[i] = null;
 				m_queues[i].Clear();
 			}
-		}
-
-		public TrackEntry GetCurrent(int trackIndex)
-		{
-			return trackIndex < m_tracks.Count ? m_tracks[trackIndex] : null;
 		}
 
 		// Advances every track. Complete is raised when an entry reaches its end (at each loop for a

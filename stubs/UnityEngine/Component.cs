@@ -84,7 +84,6 @@ namespace UnityEngine
 
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_done = true; }
 
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
 		// Calls the parameterless method of that name after the given seconds, never within the current frame.
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }

@@ -246,7 +246,6 @@ namespace UnityEngine
 			}
 			object current = co.m_routine.Current;
 			co.m_frame = s_frame;
-			co.m_waitFor = null;
 			if (current is WaitForSeconds ws)
 			{
 				co.m_wait = Coroutine.Wait.Seconds;
@@ -256,11 +255,6 @@ namespace UnityEngine
 			{
 				co.m_wait = Coroutine.Wait.EndOfFrame;
 				co.m_frame = s_endOfFrameRound;
-			}
-			else if (current is Coroutine other)
-			{
-				co.m_wait = Coroutine.Wait.Other;
-				co.m_waitFor = other;
 			}
 			else
 			{
@@ -279,7 +273,6 @@ namespace UnityEngine
 				{
 					case Coroutine.Wait.EndOfFrame: due = endOfFrame && co.m_frame < s_endOfFrameRound; break;
 					case Coroutine.Wait.Seconds: due = !endOfFrame && co.m_frame < s_frame && s_time + Epsilon >= co.m_until; break;
-					case Coroutine.Wait.Other: due = !endOfFrame && co.m_frame < s_frame && co.m_waitFor.m_done; break;
 					default: due = !endOfFrame && co.m_frame < s_frame; break;
 				}
 				if (due) Step(co);
@@ -403,7 +396,7 @@ namespace UnityEngine
 
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal enum Wait { NextFrame, Seconds, EndOfFrame, Other }
+		internal enum Wait { NextFrame, Seconds, EndOfFrame }
 
 		internal readonly MonoBehaviour m_owner;
 		internal readonly IEnumerator m_routine;
@@ -411,7 +404,6 @@ namespace UnityEngine
 		internal Wait m_wait;
 		internal int m_frame;
 		internal double m_until;
-		internal Coroutine m_waitFor;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { m_owner = owner; m_routine = routine; }
 	}

@@ -38,8 +38,6 @@ namespace UnityEngine
 			return s_values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		}
 		public static void SetInt(string key, int value) { s_values[key] = value; }
-		public static bool HasKey(string key) { return s_values.ContainsKey(key); }
-		public static void DeleteKey(string key) { s_values.Remove(key); }
 		public static void DeleteAll() { s_values.Clear(); }
 	}
 
@@ -148,7 +146,6 @@ namespace UnityEngine
 
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
-		public float volume { get; set; } = 1f;
 
 		public bool isPlaying { get { return m_playing && (loop || Time.time - m_playStart < StandInClipLength); } }
 
