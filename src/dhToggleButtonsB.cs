@@ -15,6 +15,20 @@ public class dhToggleButtonsB : MonoBehaviour
 
     private int m_selectIndex = -1;
 
+    void Awake()
+    {
+        // Each tab's button hands its tap to OnClickButton with that tab's index.
+        for (int i = 0; i < m_buttons.Length; i++)
+        {
+            int index = i;
+            dhUIButton button = m_buttons[i] ? m_buttons[i].GetComponent<dhUIButton>() : null;
+            if (button)
+            {
+                button.onClick.Add(new EventDelegate(() => OnClickButton(index)));
+            }
+        }
+    }
+
     public void SetSelectIndex(int index)
     {
         m_selectIndex = index;

@@ -31,7 +31,7 @@ public class EnchantTests : GameTest
 		Wealth.Instance.AddGold(100);
 		var layer = Object.Instantiate(Resources.Load<GameObject>("UI/InventoryWeaponLayer")).GetComponent<InventoryWeaponLayer>();
 		var cell = layer.GetComponentInChildren<InventoryRowCell>().GetCell(1);
-		cell.onClick();
+		cell.SendMessage("OnClick");
 		layer.onClickEnchant();
 		var popup = Assert.IsType<WeaponEnchantPopup>(PopupUI.Top);
 		Engine.Run(0.5f);

@@ -31,7 +31,7 @@ public class WeaponPopupTests : GameTest
 		Engine.Run(0.5f);
 		var cell = Assert.Single(enchant.m_gird.GetComponentsInChildren<MaterialCell>());
 		Assert.Equal("Wolf Fang", cell.m_nameLabel.text);
-		cell.onClick();
+		cell.SendMessage("OnClick");
 		Assert.Equal("Iron Sword", Assert.IsType<WeaponInfoPopup>(PopupUI.Top).m_weaponInfoUI.m_nameLabel.text);
 	}
 
@@ -53,7 +53,7 @@ public class WeaponPopupTests : GameTest
 		Assert.True(rows[0].GetCell(0).m_selectObject.activeSelf);
 		Assert.Equal("Wooden Sword", popup.m_weaponInfoUI.m_nameLabel.text);
 
-		rows[1].GetCell(1).onClick();
+		rows[1].GetCell(1).SendMessage("OnClick");
 		Assert.False(rows[0].GetCell(0).m_selectObject.activeSelf);
 		popup.onClickSelect();
 		Assert.Same(slayer, chosen);

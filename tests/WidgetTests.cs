@@ -32,7 +32,7 @@ public class WidgetTests : GameTest
 		Engine.Run(0.3f);
 		Assert.True(english.m_layer.activeSelf);
 		Assert.Equal("help_eng_1", english.m_uiTexture.mainTexture.name);
-		english.m_toogleButtonB.OnClickButton(2);
+		english.m_toogleButtonB.m_buttons[2].SendMessage("OnClick");
 		Assert.Equal("help_eng_3", english.m_uiTexture.mainTexture.name);
 		Assert.Equal("tab_on", english.m_toogleButtonB.m_buttons[2].spriteName);
 
@@ -40,9 +40,9 @@ public class WidgetTests : GameTest
 		try
 		{
 			var korean = Open<HelpBookPopup>(PopupType.HelpBookPopup);
-			Engine.Frame();
+			Engine.Run(0.3f);
 			Assert.Equal("help_1", korean.m_uiTexture.mainTexture.name);
-			korean.m_toogleButtonB.OnClickButton(1);
+			korean.m_toogleButtonB.m_buttons[1].SendMessage("OnClick");
 			Assert.Equal("help_2", korean.m_uiTexture.mainTexture.name);
 		}
 		finally
@@ -60,11 +60,11 @@ public class WidgetTests : GameTest
 		Assert.True(first.activeSelf);
 		Assert.False(second.activeSelf);
 
-		popup.m_menus.OnClickButton(1);
+		popup.m_menus.m_buttons[1].SendMessage("OnClick");
 		Assert.False(first.activeSelf);
 		Assert.True(second.activeSelf);
 		Assert.Equal(popup.LowDepth + 2, popup.m_layers[1].m_panel.depth);
-		popup.m_menus.OnClickButton(0);
+		popup.m_menus.m_buttons[0].SendMessage("OnClick");
 		Assert.True(first.activeSelf);
 		Assert.False(second.activeSelf);
 	}
