@@ -78,7 +78,7 @@ public class AttendanceManager : DH_Singleton<AttendanceManager>
             var serverTime = SMWWW.instance.GetServerTime();
             if(System.DateTime.MinValue != serverTime)
             {
-                if(serverTime.AddDays(-1).Date  != m_lastDateTime.Date)
+                if(serverTime.AddDays(-1).Date  != m_lastDateTime.Date && serverTime.Date != m_lastDateTime.Date)
                 {
                     m_lastRewardIndex = -1;
                 }

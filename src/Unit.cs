@@ -27,7 +27,8 @@ public class Unit : Nullable
     {
         if (m_unitData)
         {
-            // Without unit data CurrentHP keeps its current value, which is 0 in a new instance.
+            // Without unit data HP and CurrentHP keep their current values, which are 0 in a new instance.
+            m_hp = m_unitData.HP;
             CurrentHP = m_unitData.HP;
         }
     }

@@ -104,6 +104,13 @@ public class WeaponEnchantPopup : PopupUI {
                     m_priceLabel.text = string.Format("{0}", enchantData.GetEnchantPrice(m_popupData.weapon.WeaponData.EnchantPrice));
                 }
                 
+                // The ticket is unchecked whenever cash no longer covers its price, for example
+                // after the player spends cash elsewhere.
+                if (Wealth.Instance.Cash < enchantData.EnchantTicketPrice) {
+                    m_isEnchantTicket = false;
+                    updateEnchantTicketCheckBox();
+                }
+                
                 if (m_rateLabel) {
                     // Shown as a percentage. For example, a level rate of 0.5 times a weapon rate
                     // of 0.8 times 100 gives 40. With the ticket checked it is always 100.
@@ -112,13 +119,6 @@ public class WeaponEnchantPopup : PopupUI {
                 
                 if (m_enchantTicketPriceLabel) {
                     m_enchantTicketPriceLabel.text = string.Format("{0}", enchantData.EnchantTicketPrice);
-                }
-                
-                // The ticket is unchecked whenever cash no longer covers its price, for example
-                // after the player spends cash elsewhere.
-                if (Wealth.Instance.Cash < enchantData.EnchantTicketPrice) {
-                    m_isEnchantTicket = false;
-                    updateEnchantTicketCheckBox();
                 }
             }
             

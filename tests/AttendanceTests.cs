@@ -50,6 +50,18 @@ public class AttendanceTests : GameTest
 		Assert.False(AttendanceManager.Instance.ValidReward);
 	}
 
+	// J2 rule: a restart on the day of a claim keeps the streak.
+	[Fact]
+	public void RestartOnTheClaimDayKeepsTheStreak()
+	{
+		Save(1, SMWWW.instance.GetServerTime());
+		AttendanceManager.Instance.LoadData();
+		var popup = Open<AttendancePopup>(PopupType.AttendancePopup);
+		Assert.Equal(0, Wealth.Instance.Gold);
+		Assert.True(popup.m_cells[1].m_stampObject.activeSelf);
+		Assert.Equal(2, AttendanceManager.Instance.RewardIndex);
+	}
+
 	// J2 rule: offline (no server time) nothing is granted.
 	[Fact]
 	public void OfflineGrantsNothing()

@@ -74,7 +74,7 @@ public class DropTests : GameTest
 		Assert.Equal(new[] { 1, 2 }, tower.GetDropItemList(StageLevel.Hell));
 	}
 
-	// J16: AddHP calls the death callback whenever HP ends at 0 or below.
+	// J16: a unit's HP is its data's; AddHP calls the death callback whenever HP ends at 0 or below.
 	[Fact]
 	public void AddHPCallsDeathAtZeroOrBelow()
 	{
@@ -84,7 +84,7 @@ public class DropTests : GameTest
 		Assert.Equal(0, deaths);
 		unit.AddHP(-1, () => deaths++);
 		unit.AddHP(-5, () => deaths++);
-		Assert.Equal((2, -5L), (deaths, unit.CurrentHP));
+		Assert.Equal((2, -5L, unit.UnitData.HP), (deaths, unit.CurrentHP, unit.HP));
 	}
 }
 

@@ -69,12 +69,12 @@ public class EffectTests : GameTest
 		var spine = new GameObject("Spine").AddComponent<SkeletonAnimation>();
 		spine.transform.position = new Vector3(3f, 1f, 2f);
 		spine.transform.localScale = new Vector3(2f, 2f, 1f);
-		spine.Skeleton.FindBone("root").worldX = 1.5f;
+		spine.Skeleton.FindBone("hip").worldX = 1.5f;
 		var target = new GameObject("Shadow").transform;
 		target.position = new Vector3(0f, -4f, 0f);
 		var follow = new GameObject("Follow").AddComponent<SkeletonFollow>();
 		follow.m_spine = spine;
-		follow.boneName = "root";
+		follow.boneName = "hip";
 		follow.m_trans = target;
 
 		Engine.Frame();

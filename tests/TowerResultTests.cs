@@ -40,6 +40,8 @@ public class TowerResultTests : GameTest
 		Assert.Equal(new[] { true, false, true, false, true, true }, Shown(popup));
 		Assert.Equal("win", popup.m_titleSprite.spriteName);
 		Assert.Equal(new[] { "150", "3", "2", "1", "4", "1" }, Rewards(popup));
+		var buttons = popup.m_menuGrid.GetComponentsInChildren<dhUIButton>();
+		Assert.Equal(new[] { 0f, 200f, 400f, 600f }, Array.ConvertAll(buttons, b => b.transform.localPosition.x));
 
 		popup.onClickDoubleReward();
 		Assert.Equal("150", popup.m_goldValueLabel.text);

@@ -22,7 +22,8 @@ public class UIGrid : MonoBehaviour
 
 			child.localPosition = new Vector3(x * cellWidth, -y * cellHeight, child.localPosition.z);
 
-			if (0 < maxPerLine && maxPerLine <= ++x)
+			x++;
+			if (0 < maxPerLine && maxPerLine <= x)
 			{
 				x = 0;
 				y++;

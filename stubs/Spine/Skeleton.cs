@@ -1,4 +1,4 @@
-// Stand-in for the Spine runtime: Skeleton and Bone. A skeleton has only its "root" bone, at the origin.
+// Stand-in for the Spine runtime: Skeleton and Bone. With no skeleton data, any bone name gives a bone at the origin.
 using System.Collections.Generic;
 
 namespace Spine
@@ -13,7 +13,7 @@ namespace Spine
 
 	public class Skeleton
 	{
-		readonly Bone m_root = new Bone();
+		readonly Dictionary<string, Bone> m_bones = new Dictionary<string, Bone>();
 
 		// Slot name -> name of the attached image (SpriteAttacher).
 		internal readonly Dictionary<string, string> attachments = new Dictionary<string, string>();
@@ -25,7 +25,9 @@ namespace Spine
 
 		public Bone FindBone(string boneName)
 		{
-			return boneName == "root" ? m_root : null;
+			if (!m_bones.TryGetValue(boneName, out Bone bone))
+				m_bones[boneName] = bone = new Bone();
+			return bone;
 		}
 	}
 }
