@@ -28,9 +28,9 @@ public class DropEntity : RHEntity
 
     void setDatas( JSONObject data )
     {
-        if( 0 < data.GetString( "BoxOpenMaterials" ).Length ) BoxOpenMaterials = parseInts( data.GetString( "BoxOpenMaterials" ) );
-        if( 0 < data.GetString( "BoxOpenMaterialRate" ).Length ) BoxOpenMaterialRate = parseFloats( data.GetString( "BoxOpenMaterialRate" ) );
-        if( 0 < data.GetString( "BoxOpenItems" ).Length ) BoxOpenItems = parseInts( data.GetString( "BoxOpenItems" ) );
+        BoxOpenMaterials = parseInts( data.GetString( "BoxOpenMaterials" ) ) ?? BoxOpenMaterials;
+        BoxOpenMaterialRate = parseFloats( data.GetString( "BoxOpenMaterialRate" ) ) ?? BoxOpenMaterialRate;
+        BoxOpenItems = parseInts( data.GetString( "BoxOpenItems" ) ) ?? BoxOpenItems;
     }
     #endregion
 }

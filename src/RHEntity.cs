@@ -36,10 +36,11 @@ public class RHEntity : Nullable
     }
 
     /// <summary>
-    /// A slash list such as "1/2/3".
+    /// A slash list such as "1/2/3"; null for "" (a missing column).
     /// </summary>
     protected static int[] parseInts( string s )
     {
+        if( s.Length == 0 ) return null;
         string[] values = s.Split( '/' );
         int[] result = new int[ values.Length ];
         for(int i = 0 ; i < values.Length ; ++i)
@@ -51,6 +52,7 @@ public class RHEntity : Nullable
 
     protected static float[] parseFloats( string s )
     {
+        if( s.Length == 0 ) return null;
         string[] values = s.Split( '/' );
         float[] result = new float[ values.Length ];
         for(int i = 0 ; i < values.Length ; ++i)

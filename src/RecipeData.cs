@@ -33,10 +33,10 @@ public class RecipeData : RHEntity
     {
         PriceGold = data.GetInt( "PriceGold" );
 
-        if( 0 < data.GetString( "MaterialIDs" ).Length ) MaterialIDs = parseInts( data.GetString( "MaterialIDs" ) );
-        if( 0 < data.GetString( "MaterialValues" ).Length ) MaterialValues = parseInts( data.GetString( "MaterialValues" ) );
-        if( 0 < data.GetString( "ItemIDs" ).Length ) ItemIDs = parseInts( data.GetString( "ItemIDs" ) );
-        if( 0 < data.GetString( "ItemValues" ).Length ) ItemValues = parseInts( data.GetString( "ItemValues" ) );
+        MaterialIDs = parseInts( data.GetString( "MaterialIDs" ) ) ?? MaterialIDs;
+        MaterialValues = parseInts( data.GetString( "MaterialValues" ) ) ?? MaterialValues;
+        ItemIDs = parseInts( data.GetString( "ItemIDs" ) ) ?? ItemIDs;
+        ItemValues = parseInts( data.GetString( "ItemValues" ) ) ?? ItemValues;
     }
     #endregion
 }

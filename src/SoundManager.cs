@@ -80,15 +80,6 @@ public class SoundManager : MonoBehaviour
 
 	public void PlayBgm(SoundType type, string name)
 	{
-		AudioClip clip = loadClip(name);
-		if(clip == null)
-		{
-			return;
-		}
-
-		AudioSource source = m_sources[(int)type];
-		source.clip = clip;
-		source.loop = true;
-		source.Play();
+		PlaySound(type, name, true);
 	}
 }

@@ -20,17 +20,14 @@ public class Weapon : InventoryObject
 		Enchant = 0;
 		Attack = Random.Range(data.MinAttack, data.MaxAttack + 1);
 
-		if(data.SkillIDs != null)
+		for(int nIndex = 0; nIndex < data.SkillIDs.Length; ++nIndex)
 		{
-			for(int nIndex = 0; nIndex < data.SkillIDs.Length; ++nIndex)
+			SkillData skillData = SkillTable.GetData(data.SkillIDs[nIndex]);
+			if(skillData)
 			{
-				SkillData skillData = SkillTable.GetData(data.SkillIDs[nIndex]);
-				if(skillData)
-				{
-					float value = (data.SkillValues != null && nIndex < data.SkillValues.Length) ? data.SkillValues[nIndex] : 0f;
-					float chance = (data.SkillChances != null && nIndex < data.SkillChances.Length) ? data.SkillChances[nIndex] : 0f;
-					m_skills.Add(new Skill(skillData, value, chance));
-				}
+				float value = nIndex < data.SkillValues.Length ? data.SkillValues[nIndex] : 0f;
+				float chance = nIndex < data.SkillChances.Length ? data.SkillChances[nIndex] : 0f;
+				m_skills.Add(new Skill(skillData, value, chance));
 			}
 		}
 	}

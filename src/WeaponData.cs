@@ -69,7 +69,7 @@ public class WeaponData : InventoryEntity
         RecipeID = data.GetInt( "RecipeID" );
         AppearMonster = data.GetInt( "AppearMonster" );
         TowerID = data.GetInt( "TowerID" );
-        if( 0 < data.GetString( "ValidTowers" ).Length ) ValidTowers = parseInts( data.GetString( "ValidTowers" ) );
+        ValidTowers = parseInts( data.GetString( "ValidTowers" ) ) ?? ValidTowers;
 
         MinAttack = data.GetInt( "MinAttack" );
         MaxAttack = data.GetInt( "MaxAttack" );
@@ -79,14 +79,14 @@ public class WeaponData : InventoryEntity
         EnchantRate = data.GetFloat( "EnchantRate" );
         EnchantAttack = data.GetFloat( "EnchantAttack" );
         Indestructible = 1 == data.GetInt( "Indestructible" );
-        if( 0 < data.GetString( "EnchantMaterialIDs" ).Length ) EnchantMaterialIDs = parseInts( data.GetString( "EnchantMaterialIDs" ) );
-        if( 0 < data.GetString( "EnchantMaterialCounts" ).Length ) EnchantMaterialCounts = parseInts( data.GetString( "EnchantMaterialCounts" ) );
-        if( 0 < data.GetString( "EnchantItemIDs" ).Length ) EnchantItemIDs = parseInts( data.GetString( "EnchantItemIDs" ) );
-        if( 0 < data.GetString( "EnchantItemValues" ).Length ) EnchantItemValues = parseInts( data.GetString( "EnchantItemValues" ) );
+        EnchantMaterialIDs = parseInts( data.GetString( "EnchantMaterialIDs" ) ) ?? EnchantMaterialIDs;
+        EnchantMaterialCounts = parseInts( data.GetString( "EnchantMaterialCounts" ) ) ?? EnchantMaterialCounts;
+        EnchantItemIDs = parseInts( data.GetString( "EnchantItemIDs" ) ) ?? EnchantItemIDs;
+        EnchantItemValues = parseInts( data.GetString( "EnchantItemValues" ) ) ?? EnchantItemValues;
 
-        if( 0 < data.GetString( "SkillIDs" ).Length ) SkillIDs = parseInts( data.GetString( "SkillIDs" ) );
-        if( 0 < data.GetString( "SkillValues" ).Length ) SkillValues = parseFloats( data.GetString( "SkillValues" ) );
-        if( 0 < data.GetString( "SkillChances" ).Length ) SkillChances = parseFloats( data.GetString( "SkillChances" ) );
+        SkillIDs = parseInts( data.GetString( "SkillIDs" ) ) ?? SkillIDs;
+        SkillValues = parseFloats( data.GetString( "SkillValues" ) ) ?? SkillValues;
+        SkillChances = parseFloats( data.GetString( "SkillChances" ) ) ?? SkillChances;
 
         CollectSkillID = data.GetInt( "CollectSkillID" );
         CollectSkillValue = data.GetFloat( "CollectSkillValue" );

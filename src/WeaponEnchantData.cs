@@ -44,8 +44,8 @@ public class WeaponEnchantData : RHEntity
         EnchantRate = data.GetFloat( "EnchantRate" );
         EnchantTicketPrice = data.GetInt( "EnchantTicketPrice" );
         m_enchantPriceRate = data.GetFloat( "EnchantPriceRate" );
-        if( 0 < data.GetString( "MaterialMultiples" ).Length ) MaterialMultiples = parseInts( data.GetString( "MaterialMultiples" ) );
-        if( 0 < data.GetString( "ItemMultiples" ).Length ) ItemMultiples = parseInts( data.GetString( "ItemMultiples" ) );
+        MaterialMultiples = parseInts( data.GetString( "MaterialMultiples" ) ) ?? MaterialMultiples;
+        ItemMultiples = parseInts( data.GetString( "ItemMultiples" ) ) ?? ItemMultiples;
     }
     #endregion
 
