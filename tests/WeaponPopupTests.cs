@@ -50,6 +50,7 @@ public class WeaponPopupTests : GameTest
 		var rows = popup.m_ListView.GetComponentsInChildren<InventoryRowCell>();
 		var shown = rows.Select(r => r.m_cells.Where(c => c.gameObject.activeSelf).Select(c => c.weapon.Data.id).ToArray()).ToArray();
 		Assert.Equal(new[] { new[] { 1, 3, 3, 3, 3, 3, 3 }, new[] { 3, 4 } }, shown);
+		Assert.Equal(new Vector3(0f, -200f, 0f), rows[1].transform.localPosition);
 		Assert.True(rows[0].GetCell(0).m_selectObject.activeSelf);
 		Assert.Equal("Wooden Sword", popup.m_weaponInfoUI.m_nameLabel.text);
 
