@@ -107,8 +107,6 @@ public class AlignItem : MonoBehaviour
             switch (Type)
             {
                 case ItemType.Collider:
-                    // Reads the BoxCollider2D size here, while Height uses the generic collider's
-                    // world bounds.
                     tmp = gameObject.GetComponent<BoxCollider2D>().size.x;
                     break;
                 //leading 관련 체크    
@@ -160,7 +158,7 @@ public class AlignItem : MonoBehaviour
             switch (Type)
             {
                 case ItemType.Collider:
-                    tmp = colliderCached.bounds.size.y;
+                    tmp = gameObject.GetComponent<BoxCollider2D>().size.y;
                     break;
                 case ItemType.Label:
                     tmp = GetComponent<UILabel>().printedSize.y;

@@ -85,7 +85,8 @@ public class AutoNguiSpriteAnim : MonoBehaviour
 
     public void Update()
     {
-        if (m_isPlaying)
+        // Once shows a single image, so only Auto and Loop advance frames.
+        if (m_isPlaying && m_playMode != PlayMode.Once)
         {
             m_currentTime -= Time.deltaTime;
             // The first frame change happens on the first update since the timer starts at 0.
@@ -102,8 +103,8 @@ public class AutoNguiSpriteAnim : MonoBehaviour
                         // Counted on every wrap; in Loop with LoopCount 2 the stop comes on the
                         // third wrap, so three full passes play.
                         ++m_loopCount;
-                        // Once mode stops after one full pass and resets to the default name.
-                        if (m_playMode == PlayMode.Once)
+                        // Auto mode stops after one full pass and resets to the default name.
+                        if (m_playMode == PlayMode.Auto)
                         {
                             Stop();
                             return;
@@ -128,10 +129,16 @@ public class AutoNguiSpriteAnim : MonoBehaviour
 
     public void Play()
     {
-        // Restarts from frame 0 but leaves the timer as is, so the next frame may change at once.
+        // Restarts from frame 0, shown for a full frame time.
         currentIndex = 0;
+        m_currentTime = speed / 1000.0f;
         m_loopCount = 0;
         m_isPlaying = true;
+        if (targetSprite && 0 < spriteList.Length)
+        {
+            targetSprite.spriteName = prefix + spriteList[currentIndex];
+            targetSprite.MakePixelPerfect();
+        }
         if (isHide)
             gameObject.SetActive(true);
     }

@@ -18,6 +18,12 @@ public class SkeletonFollow : MonoBehaviour
 		m_spine.UpdateLocal += SkeletonAnimation_UpdateLocal;
 	}
 
+	void OnDestroy()
+	{
+		if (m_spine)
+			m_spine.UpdateLocal -= SkeletonAnimation_UpdateLocal;
+	}
+
 	void SkeletonAnimation_UpdateLocal(ISkeletonAnimation animated)
 	{
 		if (null == m_spineTrans && m_spine)

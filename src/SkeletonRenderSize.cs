@@ -89,6 +89,7 @@ public class SkeletonRenderSize : MonoBehaviour
 		{
 			// Mirrors the offset when the requested flip differs, before scaling.
 			modelOffset.x *= -1;
+			m_isflip = isFlip;
 		}
 
 		// Scaling compounds, so two calls with 2 give a factor of 4.

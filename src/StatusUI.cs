@@ -103,19 +103,19 @@ public class StatusUI : MonoBehaviour
                 // Preview swaps only the awakening bonus: current stat minus the current form's
                 // total plus the chosen form's total. With attack 500, current form 100 and chosen
                 // form 180, the preview is 580.
-                m_selectAttackValueLabel.text = string.Format("{0}", m_character.Attack - m_character.AwakenData.TotalAttack + awakenData.TotalAttack);
+                m_selectAttackValueLabel.text = string.Format("{0}", m_character.Attack - (m_character.AwakenData ? m_character.AwakenData.TotalAttack : 0) + awakenData.TotalAttack);
 			}
 			if(m_selectAttackSpeedValueLabel) {
-                m_selectAttackSpeedValueLabel.text = string.Format("{0:0.000}", m_character.AttackSpeed - m_character.AwakenData.TotalAttackSpeed + awakenData.TotalAttackSpeed);
+                m_selectAttackSpeedValueLabel.text = string.Format("{0:0.000}", m_character.AttackSpeed - (m_character.AwakenData ? m_character.AwakenData.TotalAttackSpeed : 0) + awakenData.TotalAttackSpeed);
 			}
 			if(m_selectHpValueLabel) {
-                m_selectHpValueLabel.text = string.Format("{0}", m_character.HP - m_character.AwakenData.TotalHP + awakenData.TotalHP);
+                m_selectHpValueLabel.text = string.Format("{0}", m_character.HP - (m_character.AwakenData ? m_character.AwakenData.TotalHP : 0) + awakenData.TotalHP);
 			}
 			if(m_selectCriticalDamageValueLabel) {
-                m_selectCriticalDamageValueLabel.text = string.Format("{0:0.##}%", (m_character.CriticalDamage - m_character.AwakenData.TotalCriticalDamage + awakenData.TotalCriticalDamage) * 100);
+                m_selectCriticalDamageValueLabel.text = string.Format("{0:0.##}%", (m_character.CriticalDamage - (m_character.AwakenData ? m_character.AwakenData.TotalCriticalDamage : 0) + awakenData.TotalCriticalDamage) * 100);
 			}
 			if(m_selectCriticalValueLabel) {
-                m_selectCriticalValueLabel.text = string.Format("{0:0.##}%", (m_character.CriticalRate - m_character.AwakenData.TotalCriticalRate + awakenData.TotalCriticalRate) * 100);
+                m_selectCriticalValueLabel.text = string.Format("{0:0.##}%", (m_character.CriticalRate - (m_character.AwakenData ? m_character.AwakenData.TotalCriticalRate : 0) + awakenData.TotalCriticalRate) * 100);
 			}
 
 		} else {

@@ -19,7 +19,11 @@ public class TowerActionButton : RHMonoBehaviour
 			m_progressBar.value -= ((1.0f / delay) * Time.deltaTime);
 
 			if (0.0f >= m_progressBar.value)
+			{
 				m_status = Status.None;
+				if (m_coverObject)
+					m_coverObject.SetActive(false);
+			}
 		}
 	}
 

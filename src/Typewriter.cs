@@ -19,6 +19,7 @@ public class Typewriter : MonoBehaviour
 
 	public void Show(string s, System.Action finishedCallback)
 	{
+		Reset();
 		m_finishedCallback = finishedCallback;
 
 		wholeText = s;

@@ -42,8 +42,9 @@ public class WeaponInfoPopup : PopupUI
             {
                 m_trainingDollInfoUI.Show( unitData, LowDepth + 1 );
             }
-            // The unit fill restarts from the first cell on each call.
+            // Both fills restart from the first cell on each call.
             cellIndex = 0;
+            m_towerCellIndex = 0;
             if ( unitData != null )
             {
                 showMaterialCell( unitData );

@@ -25,6 +25,7 @@ public class WeaponInfoUI : RHMonoBehaviour
         // Hidden when weapon is null; the implicit bool test on a Unity object also treats a
         // destroyed weapon as absent.
         cacheGameObject.SetActive(weapon);
+        m_weaponData = null;
 
         if (weapon)
         {

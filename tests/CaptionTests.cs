@@ -37,6 +37,14 @@ public class CaptionTests : GameTest
 		popup.TitleFinished();
 		Engine.Run(6f);
 		Assert.Equal(1, finished);
+
+		// A typewriter shown again types the new text from its start.
+		popup.m_typewriter[0].Show("Again", () => finished++);
+		Engine.Run(0.1f);
+		Partly(name.text, "Again");
+		Engine.Run(0.5f);
+		Assert.Equal("Again", name.text);
+		Assert.Equal(2, finished);
 	}
 
 	// J17: each tap types the next hint; taps while typing do nothing; after the last, a tap closes and calls back.

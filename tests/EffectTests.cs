@@ -82,6 +82,13 @@ public class EffectTests : GameTest
 		spine.transform.position = new Vector3(-1f, 5f, 2f);
 		Engine.Frame();
 		Assert.Equal(new Vector3(2f, -4f, 2f), target.position);
+
+		// A destroyed follower no longer moves its target.
+		Object.Destroy(follow);
+		Engine.Frame();
+		spine.transform.position = new Vector3(3f, 5f, 2f);
+		Engine.Frame();
+		Assert.Equal(new Vector3(2f, -4f, 2f), target.position);
 	}
 
 	// J22 rule: SetInfo takes the model's size and offset from the renderer's bounds and sizes a trigger collider.
@@ -103,6 +110,13 @@ public class EffectTests : GameTest
 		var collider = size.GetComponent<CircleCollider2D>();
 		Assert.True(collider.isTrigger);
 		Assert.Equal(0.8f, collider.radius, 4);
+
+		// Flipping mirrors the offset once, however often the flipped scale is set.
+		collider.offset = new Vector2(0.5f, -0.1f);
+		size.SetInfo(collider);
+		size.SetScale(2f, true);
+		size.SetScale(2f, true);
+		Assert.Equal(new Vector2(-2f, -0.4f), collider.offset);
 	}
 
 	// J22 rule: the tower button ignores clicks until its delay has run down.
@@ -112,6 +126,7 @@ public class EffectTests : GameTest
 		var go = new GameObject("Action");
 		var button = go.AddComponent<TowerActionButton>();
 		button.m_progressBar = go.AddComponent<UIProgressBar>();
+		button.m_coverObject = new GameObject("Cover");
 		button.delay = 0.5f;
 		int clicks = 0;
 		button.OnClick = () => clicks++;
@@ -122,9 +137,11 @@ public class EffectTests : GameTest
 		Engine.Run(0.4f);
 		button.onClick();
 		Assert.Equal(1, clicks);
+		Assert.True(button.m_coverObject.activeSelf);
 		Engine.Run(0.2f);
 		button.onClick();
 		Assert.Equal(2, clicks);
+		Assert.False(button.m_coverObject.activeSelf);
 	}
 
 	// J22 rule: the parallax manager plays every node but the ignored ones, and stops them all.

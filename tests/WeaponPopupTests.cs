@@ -20,6 +20,12 @@ public class WeaponPopupTests : GameTest
 		Assert.Equal("Training Doll", popup.m_trainingDollInfoUI.m_statusUI.m_nameValueLabel.text);
 		Assert.Equal(new[] { "Iron Ore", "Wolf Fang", null, null }, Names(popup.m_cells));
 		Assert.Equal(new[] { "Wolf Fang", "Fire Crystal", "Fire Crystal", "Dragon Scale" }, Names(popup.m_towerCells));
+
+		// The same popup filled again starts each list at its first cell.
+		foreach (var cell in popup.m_towerCells)
+			cell.gameObject.SetActive(false);
+		popup.SetPopupInfo(PopupType.WeaponInfoPopup, new WeaponInfoPopupData(WeaponTable.GetData(1)));
+		Assert.Equal(new[] { "Wolf Fang", "Fire Crystal", "Fire Crystal", "Dragon Scale" }, Names(popup.m_towerCells));
 	}
 
 	// J8: a cost cell opens the info of the first weapon whose recipe needs that material.

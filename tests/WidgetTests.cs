@@ -95,6 +95,9 @@ public class WidgetTests : GameTest
 		status.SelectAwaken(next);
 		Assert.Equal(new[] { "Apprentice", "10", "1.000", "100", "150%", "5%", "", "LV.0", "LV.0", "LV.0", "LV.0", "LV.0",
 			"Knight", "30", "1.100", "300", "170%", "10%" }, Texts(status));
+		status.Show(new SMCharacter((AwakenData)null));
+		status.SelectAwaken(next);
+		Assert.Equal("30", status.m_selectAttackValueLabel.text);
 
 		var unit = WithLabels<SimpleStatusUI>();
 		unit.Show(UnitTable.GetData(101));
@@ -161,6 +164,14 @@ public class WidgetTests : GameTest
 		Engine.Frame();
 		Assert.Equal(new[] { -220f, -110f, -25f }, Xs(sprite, fixedItem, table));
 		Assert.Equal(new Vector3(999, 7, 0), hidden.transform.localPosition);
+
+		// A collider item is sized by its 2D box on both axes.
+		var box = Item(root.transform, AlignItem.ItemType.Collider, 0);
+		box.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(40, 10);
+		align.AlignItems.Add(box);
+		align.SetAllign(AlignTools.Align.Left);
+		Engine.Frame();
+		Assert.Equal(new[] { 50f, 160f, 245f, 320f }, Xs(sprite, fixedItem, table, box));
 	}
 
 	static AutoNguiSpriteAnim Anim(AutoNguiSpriteAnim.PlayMode mode, string defaultName)
@@ -187,20 +198,21 @@ public class WidgetTests : GameTest
 		return names;
 	}
 
-	// J21: an Auto animation advances a frame every speed ms and loops; Stop shows the default.
+	// J21: an Auto animation advances a frame every speed ms and stops after one pass; Stop shows the default.
 	[Fact]
 	public void SpriteAnimAdvancesAtSpeedAndStopShowsDefault()
 	{
 		var anim = Anim(AutoNguiSpriteAnim.PlayMode.Auto, "");
-		Assert.Equal(new[] { "p_b", "p_b", "p_c", "p_c", "p_a", "p_a", "p_b" }, Frames(anim, 7));
-		Assert.True(anim.IsPlaying);
+		Assert.Equal(new[] { "p_b", "p_b", "p_c", "p_c", "p_c", "p_c", "p_c" }, Frames(anim, 7));
+		Assert.False(anim.IsPlaying);
 		anim.defaultSpriteName = "idle";
 		anim.Stop();
 		Assert.False(anim.IsPlaying);
 		Assert.Equal("idle", anim.GetComponent<UISprite>().spriteName);
 	}
 
-	// J21 rule (GAPS mend 6): Start shows the default when set; Once stops after one pass, Loop after LoopCount loops.
+	// J21 rule (GAPS mend 6): Start shows the default when set; Once shows one image until stopped, Loop stops
+	// after LoopCount loops.
 	[Fact]
 	public void SpriteAnimOnceAndLoopStopAsWritten()
 	{
@@ -212,10 +224,11 @@ public class WidgetTests : GameTest
 		Assert.False(once.IsPlaying);
 
 		once.Play();
-		Assert.Equal(new[] { "p_b", "p_b", "p_c", "p_c", "idle", "idle" }, Frames(once, 6));
-		Assert.False(once.IsPlaying);
+		Assert.Equal(new[] { "p_a", "p_a", "p_a", "p_a", "p_a", "p_a" }, Frames(once, 6));
+		once.Stop();
+		Assert.Equal("idle", once.GetComponent<UISprite>().spriteName);
 		loop.Play();
-		Assert.Equal(new[] { "p_b", "p_b", "p_c", "p_c", "p_a", "p_a", "p_b", "p_b", "p_c", "p_c", "p_c", "p_c" }, Frames(loop, 12));
+		Assert.Equal(new[] { "p_a", "p_b", "p_b", "p_c", "p_c", "p_a", "p_a", "p_b", "p_b", "p_c", "p_c", "p_c" }, Frames(loop, 12));
 		Assert.False(loop.IsPlaying);
 	}
 }
