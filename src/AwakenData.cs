@@ -7,7 +7,8 @@ public class AwakenData : RHEntity
     public AwakenData( JSONObject data = null )
         : base( null )
     {
-        Init( data );
+        if( data != null )
+            Init( data );
     }
 
     public string Model { get; protected set; }

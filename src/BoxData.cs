@@ -6,7 +6,8 @@ public class BoxData : RHEntity
     public BoxData( JSONObject data = null )
         : base( null )
     {
-        Init( data );
+        if( data != null )
+            Init( data );
     }
 
     public BoxType boxType { get; protected set; }

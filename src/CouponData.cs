@@ -10,7 +10,8 @@ public class CouponData : RHEntity
     public CouponData( JSONObject data = null )
         : base( null )
     {
-        Init( data );
+        if( data != null )
+            Init( data );
     }
 
     public DateTime StartDate { get; protected set; }

@@ -117,10 +117,10 @@ public class CouponManager : DH_Singleton<CouponManager>
             // callback is never invoked.
             if (Application.platform != RuntimePlatform.IPhonePlayer) {
                 Singleton<UM_GameServiceManager>.Instance.Connect();
-                // Handlers are added on each unconnected attempt; the connected handler removes
-                // itself, but the disconnect handler is never removed.
+                // Handlers are added on each unconnected attempt; whichever of connect or
+                // disconnect comes first removes both.
                 UM_GameServiceManager.OnPlayerConnected += onSaveConnected;
-                UM_GameServiceManager.OnPlayerDisconnected += UM_GameServiceManager_OnPlayerDisconnected;
+                UM_GameServiceManager.OnPlayerDisconnected += onSaveDisconnected;
             } else {
                 CommonIndicatorManager.Hide(1);
                 CommonMessagePopupData popupData = new CommonMessagePopupData("Notice", LangPack.Get("IosGameCenterConnectError"), UIWidget.Pivot.Center );
@@ -133,6 +133,7 @@ public class CouponManager : DH_Singleton<CouponManager>
     {
         CommonIndicatorManager.Hide(1);
         UM_GameServiceManager.OnPlayerConnected -= onSaveConnected;
+        UM_GameServiceManager.OnPlayerDisconnected -= onSaveDisconnected;
 
         SaveData();
     }
@@ -162,7 +163,7 @@ public class CouponManager : DH_Singleton<CouponManager>
             if (Application.platform != RuntimePlatform.IPhonePlayer) {
                 Singleton<UM_GameServiceManager>.Instance.Connect();
                 UM_GameServiceManager.OnPlayerConnected += onLoadConnected;
-                UM_GameServiceManager.OnPlayerDisconnected += UM_GameServiceManager_OnPlayerDisconnected;
+                UM_GameServiceManager.OnPlayerDisconnected += onLoadDisconnected;
             } else {
                 CommonIndicatorManager.Hide(1);
                 CommonMessagePopupData popupData = new CommonMessagePopupData("Notice", LangPack.Get("IosGameCenterConnectError"), UIWidget.Pivot.Center);
@@ -176,10 +177,34 @@ public class CouponManager : DH_Singleton<CouponManager>
         CommonIndicatorManager.Hide(1);
     }
 
+    // A sign-in that fails ends the pending save or load as failed.
+    void onSaveDisconnected()
+    {
+        UM_GameServiceManager_OnPlayerDisconnected();
+        UM_GameServiceManager.OnPlayerConnected -= onSaveConnected;
+        UM_GameServiceManager.OnPlayerDisconnected -= onSaveDisconnected;
+
+        if (m_saveFinishedCallback != null) {
+            m_saveFinishedCallback(false);
+        }
+    }
+
+    void onLoadDisconnected()
+    {
+        UM_GameServiceManager_OnPlayerDisconnected();
+        UM_GameServiceManager.OnPlayerConnected -= onLoadConnected;
+        UM_GameServiceManager.OnPlayerDisconnected -= onLoadDisconnected;
+
+        if (m_loadFinishedCallback != null) {
+            m_loadFinishedCallback(false);
+        }
+    }
+
     void onLoadConnected()
     {
         CommonIndicatorManager.Hide(1);
         UM_GameServiceManager.OnPlayerConnected -= onLoadConnected;
+        UM_GameServiceManager.OnPlayerDisconnected -= onLoadDisconnected;
 
         LoadData();
     }

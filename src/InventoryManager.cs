@@ -373,5 +373,7 @@ public class InventoryManager : DH_Singleton<InventoryManager>
 		{
 			Materials.Remove(material.Data.id);
 		}
+
+		SaveMaterial();
 	}
 }

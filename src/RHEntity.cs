@@ -57,7 +57,7 @@ public class RHEntity : Nullable
         float[] result = new float[ values.Length ];
         for(int i = 0 ; i < values.Length ; ++i)
         {
-            result[ i ] = float.Parse( values[ i ] );
+            result[ i ] = float.Parse( values[ i ], System.Globalization.CultureInfo.InvariantCulture );
         }
         return result;
     }

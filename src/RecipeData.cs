@@ -7,7 +7,8 @@ public class RecipeData : RHEntity
     public RecipeData( JSONObject data = null )
         : base( null )
     {
-        Init( data );
+        if( data != null )
+            Init( data );
     }
 
     public int PriceGold { get; protected set; }

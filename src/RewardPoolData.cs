@@ -9,7 +9,8 @@ using UnityEngine;
      public RewardPoolData( JSONObject data = null )
          : base( null )
      {
-         Init( data );
+         if( data != null )
+             Init( data );
      }
  
      // Rewards
@@ -79,7 +80,7 @@ using UnityEngine;
                  RewardRates = new float[ rates.Length ];
                  for(int i = 0 ; i < rates.Length ; ++i)
                  {
-                     RewardRates[ i ] = float.Parse( rates[i] );
+                     RewardRates[ i ] = float.Parse( rates[i], System.Globalization.CultureInfo.InvariantCulture );
                  }
              }
          }

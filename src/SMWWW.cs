@@ -103,7 +103,16 @@ public class SMWWW : MonoBehaviour
 				if (wr != null)
 				{
 					wr.Timeout = 5000;
-					System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)wr.GetResponse();
+					System.Net.HttpWebResponse response;
+					try
+					{
+						response = (System.Net.HttpWebResponse)wr.GetResponse();
+					}
+					catch (System.Net.WebException)
+					{
+						// No answer in time or an error answer: the fallback time below.
+						return System.DateTime.MinValue;
+					}
 
 					if (response.StatusCode == System.Net.HttpStatusCode.OK)
 					{

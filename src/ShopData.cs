@@ -57,7 +57,8 @@ using UnityEngine;
      public ShopData( JSONObject data = null )
          : base( null )
      {
-         Init( data );
+         if( data != null )
+             Init( data );
      }
  
      #region Init & Update
@@ -134,7 +135,7 @@ using UnityEngine;
              this.RewardRates = new float[ rates.Length ];
              for(int i = 0 ; i < rates.Length ; ++i)
              {
-                 this.RewardRates[ i ] = float.Parse( rates[ i ] );
+                 this.RewardRates[ i ] = float.Parse( rates[ i ], System.Globalization.CultureInfo.InvariantCulture );
              }
          }
          this.RewardText = data.GetString( "RewardText" );

@@ -9,7 +9,8 @@
      public SkillData( JSONObject data = null )
          : base( null )
      {
-         Init( data );
+         if( data != null )
+             Init( data );
      }
  
      public SkillType skillType { get; protected set; }

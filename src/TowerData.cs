@@ -11,7 +11,8 @@ using Lorneren;
      public TowerData( JSONObject data = null )
          : base( null )
      {
-         Init( data );
+         if( data != null )
+             Init( data );
      }
  
      public int AppearBoss { get; protected set; }

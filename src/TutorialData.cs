@@ -39,7 +39,8 @@ using UnityEngine;
      public TutorialData( JSONObject data = null )
          : base( null )
      {
-         Init( data );
+         if( data != null )
+             Init( data );
      }
  
      #region Init & Update

@@ -9,7 +9,8 @@ using System;
  {
      public UnitData( JSONObject data = null )
      {
-         Init( data );
+         if( data != null )
+             Init( data );
      }
  
      public enum Type
@@ -125,7 +126,7 @@ using System;
              DropBoxRates = new float[ rates.Length ];
              for(int i = 0 ; i < rates.Length ; ++i)
              {
-                 DropBoxRates[ i ] = float.Parse( rates[ i ] );
+                 DropBoxRates[ i ] = float.Parse( rates[ i ], System.Globalization.CultureInfo.InvariantCulture );
              }
          }
  
@@ -145,7 +146,7 @@ using System;
              DropItemRates = new float[ rates.Length ];
              for(int i = 0 ; i < rates.Length ; ++i)
              {
-                 DropItemRates[ i ] = float.Parse( rates[ i ] );
+                 DropItemRates[ i ] = float.Parse( rates[ i ], System.Globalization.CultureInfo.InvariantCulture );
              }
          }
  

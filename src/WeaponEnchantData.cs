@@ -8,7 +8,8 @@ public class WeaponEnchantData : RHEntity
     public WeaponEnchantData( JSONObject data = null )
         : base( null )
     {
-        Init( data );
+        if( data != null )
+            Init( data );
     }
 
     /// <summary>

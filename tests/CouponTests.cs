@@ -49,6 +49,26 @@ public class CouponTests : GameTest
 		Assert.Equal(100, Wealth.Instance.Cash);
 	}
 
+	// J4 rule: a sign-in that fails says so and ends the wait; a retry that signs in redeems the code once.
+	[Fact]
+	public void AFailedSignInSaysSoAndARetryRedeemsOnce()
+	{
+		var popup = Open<CouponPopup>(PopupType.CouponPopup);
+		popup.m_input.value = "HELLO2020";
+		popup.onClick();
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Engine.Run(0.5f);
+		Assert.Null(Object.FindObjectOfType<CommonIndicatorPopup>());
+		var message = Assert.IsType<CommonMessagePopup>(PopupUI.Top);
+		Assert.Equal(LangPack.Get("PleaseCheckInternet"), message.m_descLabel.text);
+		message.onClickOk();
+
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Assert.Equal(LangPack.Get("CouponSuccess"), Redeem(popup, "HELLO2020"));
+		Assert.Same(popup, PopupUI.Top);
+		Assert.Equal(100, Wealth.Instance.Cash);
+	}
+
 	// J4 rule: an empty field sends nothing.
 	[Fact]
 	public void AnEmptyFieldSendsNothing()

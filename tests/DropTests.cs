@@ -86,6 +86,29 @@ public class DropTests : GameTest
 		unit.AddHP(-5, () => deaths++);
 		Assert.Equal((2, -5L, unit.UnitData.HP), (deaths, unit.CurrentHP, unit.HP));
 	}
+
+	// J16 rule: rows read their rates alike under any locale; a row made with no data is empty.
+	[Fact]
+	public void RowsReadRatesUnderAnyLocaleAndMayBeEmpty()
+	{
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			var row = new JSONObject("{\"RewardRates\": \"0.25/0.75\", \"DropBoxRates\": \"0.25/0.75\", \"DropItemRates\": \"0.25/0.75\", \"BoxOpenMaterialRate\": \"0.25/0.75\"}");
+			var rates = new[] { 0.25f, 0.75f };
+			Assert.Equal(rates, new RewardPoolData(row).RewardRates);
+			Assert.Equal(rates, new ShopData(row).RewardRates);
+			var unit = new UnitData(row);
+			Assert.Equal(new[] { rates, rates, rates }, new[] { unit.DropBoxRates, unit.DropItemRates, unit.BoxOpenMaterialRate });
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
+
+		Assert.Equal((0, 0, 0), (new RewardPoolData().id, new SkillData().id, new TowerData().id));
+	}
 }
 
 // Seeds UnityEngine.Random so that the next rolls pass want, which draws them in the game's order.

@@ -25,6 +25,14 @@ public class NetworkTests : GameTest
 		Assert.InRange((SMWWW.instance.GetServerTime() - DateTime.Now).TotalSeconds, -5, 5);
 		Application.internetReachability = NetworkReachability.NotReachable;
 		Assert.Equal(DateTime.MinValue, SMWWW.instance.GetServerTime());
+
+		// Online, but the time server does not answer: none either.
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		var closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		closed.Start();
+		Config.TIME_SERVER_URL = "http://127.0.0.1:" + ((System.Net.IPEndPoint)closed.LocalEndpoint).Port + "/";
+		closed.Stop();
+		Assert.Equal(DateTime.MinValue, new GameObject("WWW").AddComponent<SMWWW>().GetServerTime());
 	}
 
 	// J23 rule: a receipt the server doesn't accept reports unpaid, a frame-driven answer.

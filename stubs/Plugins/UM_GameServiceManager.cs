@@ -1,5 +1,6 @@
 // Stand-in for Ultimate Mobile's UM_GameServiceManager: sign-in to the platform's game service.
-// Connect succeeds on the next frame and then raises OnPlayerConnected.
+// Connect succeeds on the next frame and then raises OnPlayerConnected; with no network it raises
+// OnPlayerDisconnected instead.
 using System;
 using System.Collections;
 using SA.Common.Pattern;
@@ -27,6 +28,12 @@ public class UM_GameServiceManager : Singleton<UM_GameServiceManager>
 	{
 		yield return null;
 		m_isConnecting = false;
+		if (UnityEngine.Application.internetReachability == UnityEngine.NetworkReachability.NotReachable)
+		{
+			if (OnPlayerDisconnected != null)
+				OnPlayerDisconnected();
+			yield break;
+		}
 		m_isConnected = true;
 		if (OnPlayerConnected != null)
 			OnPlayerConnected();
