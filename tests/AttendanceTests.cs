@@ -7,7 +7,7 @@ public class AttendanceTests : GameTest
 {
 	static RewardPoolData Pool { get { return RewardPoolTable.GetData(AttendanceManager.ATTENDANCE_REWARD_POOL_ID); } }
 
-	// J2: the first open of a server day grants that day's reward and stamps it; a second open grants nothing.
+	// The first open of a server day grants that day's reward and stamps it; a second open grants nothing.
 	[Fact]
 	public void FirstOpenOfTheDayGrantsTheRewardOnce()
 	{
@@ -30,7 +30,7 @@ public class AttendanceTests : GameTest
 		Assert.True(popup.m_cells[0].m_stampObject.activeSelf);
 	}
 
-	// J2 rule: a save from yesterday continues the streak, an older one restarts at day 1, the week wraps.
+	// A save from yesterday continues the streak, an older one restarts at day 1, the week wraps.
 	[Theory]
 	[InlineData(-1, 2, 3)]
 	[InlineData(-2, 2, 0)]
@@ -50,7 +50,7 @@ public class AttendanceTests : GameTest
 		Assert.False(AttendanceManager.Instance.ValidReward);
 	}
 
-	// J2 rule: a restart on the day of a claim keeps the streak.
+	// A restart on the day of a claim keeps the streak.
 	[Fact]
 	public void RestartOnTheClaimDayKeepsTheStreak()
 	{
@@ -62,7 +62,7 @@ public class AttendanceTests : GameTest
 		Assert.Equal(2, AttendanceManager.Instance.RewardIndex);
 	}
 
-	// J2 rule: offline (no server time) nothing is granted.
+	// Offline (no server time) nothing is granted.
 	[Fact]
 	public void OfflineGrantsNothing()
 	{

@@ -65,7 +65,7 @@ public class BoxResultTests : GameTest
 		Assert.True(d.x * d.x + d.y * d.y + d.z * d.z < 1e-4f);
 	}
 
-	// J15: an icon pops at the box, flies to its counter, which bounces; the next reward reuses the icon.
+	// An icon pops at the box, flies to its counter, which bounces; the next reward reuses the icon.
 	[Fact]
 	public void IconFliesFromBoxToCounterAndIsReused()
 	{
@@ -92,7 +92,7 @@ public class BoxResultTests : GameTest
 		Assert.True(m_manager.m_inventoryScaleObject.m_tweenScale.enabled);
 	}
 
-	// J15 rule: rewards at the same time get their own icons; a potion flies to its id's counter; a reward with no counter shows nothing.
+	// Rewards at the same time get their own icons; a potion flies to its id's counter; a reward with no counter shows nothing.
 	[Fact]
 	public void PoolGrowsOnlyWhileIconsAreBusy()
 	{

@@ -9,7 +9,7 @@ public class CaptionTests : GameTest
 		Assert.StartsWith(typed, full);
 	}
 
-	// J11: after the title tween the boss name, then the caption are typed out; the callback runs once, 2 s later.
+	// After the title tween the boss name, then the caption are typed out; the callback runs once, 2 s later.
 	[Fact]
 	public void BossCaptionTypesNameAndCaptionThenCallsBackOnce()
 	{
@@ -47,7 +47,7 @@ public class CaptionTests : GameTest
 		Assert.Equal(2, finished);
 	}
 
-	// J17: each tap types the next hint; taps while typing do nothing; after the last, a tap closes and calls back.
+	// Each tap types the next hint; taps while typing do nothing; after the last, a tap closes and calls back.
 	[Fact]
 	public void ButtonGuideShowsEachHintThenCloses()
 	{

@@ -15,7 +15,7 @@ public class CouponTests : GameTest
 		return message.m_descLabel.text;
 	}
 
-	// J4: a good code grants its reward, records the type in the cloud and says so.
+	// A good code grants its reward, records the type in the cloud and says so.
 	[Fact]
 	public void AGoodCodeGrantsTheRewardAndSavesTheRecord()
 	{
@@ -36,7 +36,7 @@ public class CouponTests : GameTest
 		Assert.Equal(true, record["Value"]);
 	}
 
-	// J4 rule: unknown, out-of-date and same-type codes each show their message and grant nothing.
+	// Unknown, out-of-date and same-type codes each show their message and grant nothing.
 	[Fact]
 	public void BadCodesShowTheirMessages()
 	{
@@ -49,7 +49,7 @@ public class CouponTests : GameTest
 		Assert.Equal(100, Wealth.Instance.Cash);
 	}
 
-	// J4 rule: a sign-in that fails says so and ends the wait; a retry that signs in redeems the code once.
+	// A sign-in that fails says so and ends the wait; a retry that signs in redeems the code once.
 	[Fact]
 	public void AFailedSignInSaysSoAndARetryRedeemsOnce()
 	{
@@ -69,7 +69,7 @@ public class CouponTests : GameTest
 		Assert.Equal(100, Wealth.Instance.Cash);
 	}
 
-	// J4 rule: an empty field sends nothing.
+	// An empty field sends nothing.
 	[Fact]
 	public void AnEmptyFieldSendsNothing()
 	{

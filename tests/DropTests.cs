@@ -14,7 +14,7 @@ public class DropTests : GameTest
 		return cell;
 	}
 
-	// J16: GetReward rolls gold, diamonds, a box and an item by the data's rates; shown either way, granted only when asked.
+	// GetReward rolls gold, diamonds, a box and an item by the data's rates; shown either way, granted only when asked.
 	[Fact]
 	public void RewardRollsByRatesAndGrantsOnlyWhenAsked()
 	{
@@ -45,7 +45,7 @@ public class DropTests : GameTest
 		Assert.Equal("1", hud.m_cells[0].m_countLabel.text);
 	}
 
-	// J16: the DropBoxRate buff (here a potion) widens each box's chance; a reward-id-4 box gets only 5% of it.
+	// The DropBoxRate buff (here a potion) widens each box's chance; a reward-id-4 box gets only 5% of it.
 	[Fact]
 	public void DropBoxRateBuffRaisesBoxChance()
 	{
@@ -65,7 +65,7 @@ public class DropTests : GameTest
 		Assert.Null(BoxAt(0.47f, 0.64f));
 	}
 
-	// J16: a tower's drop lists take the monster's ids, then the boss's new ones.
+	// A tower's drop lists take the monster's ids, then the boss's new ones.
 	[Fact]
 	public void TowerDropListsMergeMonsterThenBoss()
 	{
@@ -74,7 +74,7 @@ public class DropTests : GameTest
 		Assert.Equal(new[] { 1, 2 }, tower.GetDropItemList(StageLevel.Hell));
 	}
 
-	// J16: a unit's HP is its data's; AddHP calls the death callback whenever HP ends at 0 or below.
+	// A unit's HP is its data's; AddHP calls the death callback whenever HP ends at 0 or below.
 	[Fact]
 	public void AddHPCallsDeathAtZeroOrBelow()
 	{
@@ -87,7 +87,7 @@ public class DropTests : GameTest
 		Assert.Equal((2, -5L, unit.UnitData.HP), (deaths, unit.CurrentHP, unit.HP));
 	}
 
-	// J16 rule: rows read their rates alike under any locale; a row made with no data is empty.
+	// Rows read their rates alike under any locale; a row made with no data is empty.
 	[Fact]
 	public void RowsReadRatesUnderAnyLocaleAndMayBeEmpty()
 	{

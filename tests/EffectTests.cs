@@ -13,7 +13,7 @@ public class EffectTests : GameTest
 		return count;
 	}
 
-	// J22: skill (particle) and critical (Spine) effects are pooled: busy ones add objects, finished ones hide and are reused.
+	// Skill (particle) and critical (Spine) effects are pooled: busy ones add objects, finished ones hide and are reused.
 	[Fact]
 	public void UnitEffectsArePooledAndHideWhenDone()
 	{
@@ -44,7 +44,7 @@ public class EffectTests : GameTest
 		Assert.Equal(1, Active(manager.transform));
 	}
 
-	// J22 rule: a touch effect shows at the point and hides when its animation completes.
+	// A touch effect shows at the point and hides when its animation completes.
 	[Fact]
 	public void TouchEffectHidesOnComplete()
 	{
@@ -62,7 +62,7 @@ public class EffectTests : GameTest
 		Assert.Equal(TouchEffect.Status.Hide, touch.status);
 	}
 
-	// J22 rule: the follower stays at the bone's world X as the skeleton moves; its Y is its own.
+	// The follower stays at the bone's world X as the skeleton moves; its Y is its own.
 	[Fact]
 	public void SkeletonFollowTracksBoneX()
 	{
@@ -91,7 +91,7 @@ public class EffectTests : GameTest
 		Assert.Equal(new Vector3(2f, -4f, 2f), target.position);
 	}
 
-	// J22 rule: SetInfo takes the model's size and offset from the renderer's bounds and sizes a trigger collider.
+	// SetInfo takes the model's size and offset from the renderer's bounds and sizes a trigger collider.
 	[Fact]
 	public void SkeletonRenderSizeReadsRendererBounds()
 	{
@@ -119,7 +119,7 @@ public class EffectTests : GameTest
 		Assert.Equal(new Vector2(-2f, -0.4f), collider.offset);
 	}
 
-	// J22 rule: the tower button ignores clicks until its delay has run down.
+	// The tower button ignores clicks until its delay has run down.
 	[Fact]
 	public void TowerActionButtonWaitsItsDelay()
 	{
@@ -144,7 +144,7 @@ public class EffectTests : GameTest
 		Assert.False(button.m_coverObject.activeSelf);
 	}
 
-	// J22 rule: the parallax manager plays every node but the ignored ones, and stops them all.
+	// The parallax manager plays every node but the ignored ones, and stops them all.
 	[Fact]
 	public void ParallaxPlaysAllButIgnoredNodes()
 	{
@@ -170,7 +170,7 @@ public class EffectTests : GameTest
 		Assert.Equal(-50f, near.transform.localPosition.x, 1);
 	}
 
-	// J22 rule: a platform-only object hides itself on any other platform.
+	// A platform-only object hides itself on any other platform.
 	[Fact]
 	public void PlatformVisibleHidesOnOtherPlatform()
 	{

@@ -22,7 +22,7 @@ public class EnchantTests : GameTest
 		return weapon;
 	}
 
-	// J7: the layer's enchant shows costs and rate; a paid success raises the level once the ready effect ends.
+	// The layer's enchant shows costs and rate; a paid success raises the level once the ready effect ends.
 	[Fact]
 	public void EnchantFromLayerRaisesLevel()
 	{
@@ -50,7 +50,7 @@ public class EnchantTests : GameTest
 		Assert.Equal(("LV.1", "LV.[03f496]1[-]"), (cell.m_levelLabel.text, layer.m_weaponInfoUI.m_levelLabel.text));
 	}
 
-	// J7: the ticket needs cash, shows 100% and makes the enchant certain for its cash price.
+	// The ticket needs cash, shows 100% and makes the enchant certain for its cash price.
 	[Fact]
 	public void TicketMakesSuccessCertainForCash()
 	{
@@ -71,7 +71,7 @@ public class EnchantTests : GameTest
 		Assert.Equal("checkbox_off", popup.m_enchantTicketCheckBoxSprite.spriteName);
 	}
 
-	// J7: a failed roll keeps the level; from +10 it destroys the weapon and closes with a message, unless indestructible.
+	// A failed roll keeps the level; from +10 it destroys the weapon and closes with a message, unless indestructible.
 	[Fact]
 	public void FailKeepsLevelDestroyRemovesWeapon()
 	{
@@ -115,7 +115,7 @@ public class EnchantTests : GameTest
 		Assert.Same(popup, PopupUI.Top);
 	}
 
-	// J7: lacking material or gold pays nothing and offers the shop on the matching tab; help opens its page.
+	// Lacking material or gold pays nothing and offers the shop on the matching tab; help opens its page.
 	[Fact]
 	public void LackOpensShopPromptAndHelpOpens()
 	{

@@ -20,7 +20,7 @@ public class InventoryTests : GameTest
 		QuickSlotManager.Instance.Load();
 	}
 
-	// J5: making a weapon pays its recipe and records the first make; a recipe that can't be paid pays nothing.
+	// Making a weapon pays its recipe and records the first make; a recipe that can't be paid pays nothing.
 	[Fact]
 	public void MakeWeaponPaysRecipeOrNothing()
 	{
@@ -46,7 +46,7 @@ public class InventoryTests : GameTest
 		Assert.Equal(new[] { "Adbrix.firstTimeExperience first_make_iron_sword" }, calls);
 	}
 
-	// J5: sell pays the price, remove pays nothing, destroy re-equips the default weapon only for the equipped one.
+	// Sell pays the price, remove pays nothing, destroy re-equips the default weapon only for the equipped one.
 	[Fact]
 	public void SellRemoveAndDestroyWeapons()
 	{
@@ -67,7 +67,7 @@ public class InventoryTests : GameTest
 		Assert.Equal(new[] { 1 }, Inv.Weapons.Select(w => w.Data.id));
 	}
 
-	// J5: materials add up and sell for their price, never more than held; the first one starts the make tutorial.
+	// Materials add up and sell for their price, never more than held; the first one starts the make tutorial.
 	[Fact]
 	public void MaterialsAddAndSell()
 	{
@@ -84,7 +84,7 @@ public class InventoryTests : GameTest
 		Assert.Empty(Inv.ValidMaterialList);
 	}
 
-	// J5: ResetWeaponKeys numbers weapons then materials from 1, sets the next key, and keeps the equip and quick slot.
+	// ResetWeaponKeys numbers weapons then materials from 1, sets the next key, and keeps the equip and quick slot.
 	[Fact]
 	public void ResetWeaponKeysRenumbers()
 	{
@@ -107,7 +107,7 @@ public class InventoryTests : GameTest
 		Assert.Equal(5, SMUser.Instance.UniqueKey);
 	}
 
-	// J5: weapons (skills, enchant), materials, gold, cash and the equipped weapon survive save and load.
+	// Weapons (skills, enchant), materials, gold, cash and the equipped weapon survive save and load.
 	[Fact]
 	public void InventorySurvivesSaveAndLoad()
 	{
@@ -130,7 +130,7 @@ public class InventoryTests : GameTest
 		Assert.Same(loaded, SMUser.Instance.EquipCharacter.equipWeapon);
 	}
 
-	// J6: items add up, count, sell never more than held, and survive save and load.
+	// Items add up, count, sell never more than held, and survive save and load.
 	[Fact]
 	public void ItemsAddSellAndReload()
 	{

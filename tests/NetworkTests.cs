@@ -18,7 +18,7 @@ public class NetworkTests : GameTest
 		Assert.True(done());
 	}
 
-	// J23: the server time comes from the server's Date header; offline there is none.
+	// The server time comes from the server's Date header; offline there is none.
 	[Fact]
 	public void ServerTimeComesFromTheServerAndNoneOffline()
 	{
@@ -35,7 +35,7 @@ public class NetworkTests : GameTest
 		Assert.Equal(DateTime.MinValue, new GameObject("WWW").AddComponent<SMWWW>().GetServerTime());
 	}
 
-	// J23 rule: a receipt the server doesn't accept reports unpaid, a frame-driven answer.
+	// A receipt the server doesn't accept reports unpaid, a frame-driven answer.
 	[Fact]
 	public void AnUnacceptedReceiptReportsUnpaid()
 	{
@@ -46,7 +46,7 @@ public class NetworkTests : GameTest
 		Assert.False(paid);
 	}
 
-	// J23 rule: Send (with the device id) hands on the server's text, or fails with none on an error answer.
+	// Send (with the device id) hands on the server's text, or fails with none on an error answer.
 	[Fact]
 	public void SendGetsTheServerText()
 	{

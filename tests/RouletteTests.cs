@@ -16,7 +16,7 @@ public class RouletteTests : GameTest
 		Assert.IsType<GainEffectPopup>(PopupUI.Top).onClickOk();
 	}
 
-	// J3: the day's first spin is free; the wheel stops on the rolled reward, which is granted and shown.
+	// The day's first spin is free; the wheel stops on the rolled reward, which is granted and shown.
 	[Fact]
 	public void FirstSpinIsFreeAndGrantsTheRolledReward()
 	{
@@ -46,7 +46,7 @@ public class RouletteTests : GameTest
 		Assert.True(popup.m_adButtonObject.activeSelf);
 	}
 
-	// J3 rule: after the free spin each spin waits for a watched video; five a day, then locked until midnight.
+	// After the free spin each spin waits for a watched video; five a day, then locked until midnight.
 	[Fact]
 	public void LaterSpinsNeedAVideoUpToTheLimitThenTheTimerRuns()
 	{
@@ -79,7 +79,7 @@ public class RouletteTests : GameTest
 		Assert.False(popup.isPlayRoulette);
 	}
 
-	// J3 rule: closing mid-spin warns and keeps the popup; after the spin it closes.
+	// Closing mid-spin warns and keeps the popup; after the spin it closes.
 	[Fact]
 	public void ClosingMidSpinWarns()
 	{
@@ -98,7 +98,7 @@ public class RouletteTests : GameTest
 		Assert.False(popup);
 	}
 
-	// J3 rule: the count and last time survive a load; a save from yesterday starts a new free day; offline locks.
+	// The count and last time survive a load; a save from yesterday starts a new free day; offline locks.
 	[Fact]
 	public void CountAndTimeSurviveLoad()
 	{

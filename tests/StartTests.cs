@@ -4,7 +4,7 @@ using Xunit;
 
 public class StartTests
 {
-	// J1: the logos play in order, "Title" loads, tables and saved state load, the fade leads to "Lobby".
+	// The logos play in order, "Title" loads, tables and saved state load, the fade leads to "Lobby".
 	[Fact]
 	public void SplashLeadsThroughTitleToLobby()
 	{

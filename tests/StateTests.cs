@@ -7,7 +7,7 @@ public class StateTests : GameTest
 {
 	public StateTests() { LangPack.langType = LangPack.LangType.english; }
 
-	// J12: a floor's chosen level is kept (the last choice), read back after load, 0 when unset.
+	// A floor's chosen level is kept (the last choice), read back after load, 0 when unset.
 	[Fact]
 	public void TowerLevelRecordsKeptAndReloaded()
 	{
@@ -19,7 +19,7 @@ public class StateTests : GameTest
 		Assert.Equal((1, 2, 0), (records.GetTowerStageLevel(1), records.GetTowerStageLevel(2), records.GetTowerStageLevel(3)));
 	}
 
-	// J13: the total sums the equipped weapon's skills, the collection buffs and an active potion (Lobby only); the list has a line each.
+	// The total sums the equipped weapon's skills, the collection buffs and an active potion (Lobby only); the list has a line each.
 	[Fact]
 	public void BuffTotalAndList()
 	{
@@ -48,7 +48,7 @@ public class StateTests : GameTest
 		return badge;
 	}
 
-	// J14: the collect flag is kept in PlayerPrefs; the achievement badge follows a first make; the awaken badge a payable recipe.
+	// The collect flag is kept in PlayerPrefs; the achievement badge follows a first make; the awaken badge a payable recipe.
 	[Fact]
 	public void BadgesFollowGameState()
 	{

@@ -29,7 +29,7 @@ public class TowerResultTests : GameTest
 		return new[] { p.m_winObject.activeSelf, p.m_loseObject.activeSelf, p.m_nextButtonObject.activeSelf, p.m_continueButtonObject.activeSelf, p.m_doubleRewardButton.gameObject.activeSelf, p.m_extraSpine.activeSelf };
 	}
 
-	// J10: a win shows its rewards, the video doubles them once, Next runs its callback and closes.
+	// A win shows its rewards, the video doubles them once, Next runs its callback and closes.
 	[Fact]
 	public void WinShowsRewardsDoublesThemAndGoesNext()
 	{
@@ -60,7 +60,7 @@ public class TowerResultTests : GameTest
 		Assert.False(popup);
 	}
 
-	// J10 rule: a loss shows the lose screen, continue only when allowed and after a watched video; retry closes.
+	// A loss shows the lose screen, continue only when allowed and after a watched video; retry closes.
 	[Fact]
 	public void LossOffersContinueOnlyWhenAllowed()
 	{
@@ -83,7 +83,7 @@ public class TowerResultTests : GameTest
 		Assert.False(allowed);
 	}
 
-	// J10 rule (GAPS mend 3): close fades to the Lobby, which loads again, and gives touch back.
+	// Close fades to the Lobby, which loads again, and gives touch back.
 	[Fact]
 	public void CloseFadesBackToLobby()
 	{

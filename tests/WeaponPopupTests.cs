@@ -9,7 +9,7 @@ public class WeaponPopupTests : GameTest
 		return cells.Select(c => c.gameObject.activeSelf ? c.m_nameLabel.text : null).ToArray();
 	}
 
-	// J8: the weapon's info button shows where its materials drop: the unit's and the tower's (Hell) cells.
+	// The weapon's info button shows where its materials drop: the unit's and the tower's (Hell) cells.
 	[Fact]
 	public void WeaponInfoShowsUnitAndTowerMaterials()
 	{
@@ -28,7 +28,7 @@ public class WeaponPopupTests : GameTest
 		Assert.Equal(new[] { "Wolf Fang", "Fire Crystal", "Fire Crystal", "Dragon Scale" }, Names(popup.m_towerCells));
 	}
 
-	// J8: a cost cell opens the info of the first weapon whose recipe needs that material.
+	// A cost cell opens the info of the first weapon whose recipe needs that material.
 	[Fact]
 	public void MaterialCellOpensFirstWeaponNeedingIt()
 	{
@@ -41,7 +41,7 @@ public class WeaponPopupTests : GameTest
 		Assert.Equal("Iron Sword", Assert.IsType<WeaponInfoPopup>(PopupUI.Top).m_weaponInfoUI.m_nameLabel.text);
 	}
 
-	// J9: only owned weapons valid for the tower are listed, 7 a row; the first is selected; Select hands the chosen one back.
+	// Only owned weapons valid for the tower are listed, 7 a row; the first is selected; Select hands the chosen one back.
 	[Fact]
 	public void SelectWeaponListsValidWeaponsAndHandsBackChoice()
 	{

@@ -24,7 +24,7 @@ public class WidgetTests : GameTest
 		return System.Array.ConvertAll(ui.GetComponentsInChildren<UILabel>(true), label => label.text);
 	}
 
-	// J18: a help book tab shows its page from the language's image set.
+	// A help book tab shows its page from the language's image set.
 	[Fact]
 	public void HelpBookTabShowsPageOfLanguage()
 	{
@@ -51,7 +51,7 @@ public class WidgetTests : GameTest
 		}
 	}
 
-	// J18: an achievement tab shows only its layer, above the popup.
+	// An achievement tab shows only its layer, above the popup.
 	[Fact]
 	public void AchievementTabShowsOnlyItsLayer()
 	{
@@ -69,7 +69,7 @@ public class WidgetTests : GameTest
 		Assert.False(second.activeSelf);
 	}
 
-	// J19: the panels show the character's, the next awakening's and a unit's values; a bubble types its text.
+	// The panels show the character's, the next awakening's and a unit's values; a bubble types its text.
 	[Fact]
 	public void PanelsShowCharacterAwakeningAndUnit()
 	{
@@ -131,7 +131,7 @@ public class WidgetTests : GameTest
 		return System.Array.ConvertAll(items, item => item.transform.localPosition.x);
 	}
 
-	// J20: active items are laid out left, centre or right with the margin; inactive ones stay where they are.
+	// Active items are laid out left, centre or right with the margin; inactive ones stay where they are.
 	[Fact]
 	public void AlignPlacesActiveItemsWithMargin()
 	{
@@ -198,7 +198,7 @@ public class WidgetTests : GameTest
 		return names;
 	}
 
-	// J21: an Auto animation advances a frame every speed ms and stops after one pass; Stop shows the default.
+	// An Auto animation advances a frame every speed ms and stops after one pass; Stop shows the default.
 	[Fact]
 	public void SpriteAnimAdvancesAtSpeedAndStopShowsDefault()
 	{
@@ -211,7 +211,7 @@ public class WidgetTests : GameTest
 		Assert.Equal("idle", anim.GetComponent<UISprite>().spriteName);
 	}
 
-	// J21 rule (GAPS mend 6): Start shows the default when set; Once shows one image until stopped, Loop stops
+	// Start shows the default when set; Once shows one image until stopped, Loop stops
 	// after LoopCount loops.
 	[Fact]
 	public void SpriteAnimOnceAndLoopStopAsWritten()
