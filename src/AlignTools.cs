@@ -251,7 +251,7 @@ public class AlignTools : MonoBehaviour
                         //사용되는 이미지 가장 끝에서 반, 그리고 이미지를 하나씩 넣어가면서 마지막에 절반 더하기 점점 넣는다. 
                         //엘라스틱을 하면 이미지 전체 길이가 변하기 때문에 폰트가 흔들린다. 
                         //그래서 leading을 사용한 이미지는 모두 scale만 늘어나는것으로 수정한다.             
-                        float currentPosition = -((float)m_activeAlignItems[m_activeAlignItems.Count - 1].Width / 2);
+                        float currentPosition = -(m_activeAlignItems[m_activeAlignItems.Count - 1].Width / 2);
                         // Uses transform directly while other writes use cachedTransform; both
                         // point at the same transform unless the cache was reassigned.
                         m_activeAlignItems[m_activeAlignItems.Count - 1].transform.localPosition =
@@ -279,7 +279,7 @@ public class AlignTools : MonoBehaviour
                         ////////////////////////////////////////////////////////////////////////////
                         // 마지막 (가장 우측 )에 올 아이템을 지정하여 배치를 시작 합니다.       //
                         ////////////////////////////////////////////////////////////////////////////
-                        float currentPosition = -((float)m_activeAlignItems[m_activeAlignItems.Count - 1].Height / 2);
+                        float currentPosition = -(m_activeAlignItems[m_activeAlignItems.Count - 1].Height / 2);
                         m_activeAlignItems[m_activeAlignItems.Count - 1].cachedTransform.localPosition =
                             new Vector3(
                             m_activeAlignItems[m_activeAlignItems.Count - 1].cachedTransform.localPosition.x,

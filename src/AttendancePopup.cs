@@ -30,7 +30,7 @@ public class AttendancePopup : PopupUI
         DH_Singleton<AttendanceManager>.Instance.GetReward();
 
         var data = RewardPoolTable.GetData(AttendanceManager.ATTENDANCE_REWARD_POOL_ID);
-        if ((bool)data)
+        if (data)
         {
             for (int i = 0; i < data.RewardTypes.Length; i++)
             {

@@ -71,7 +71,7 @@ public class BoxResultObject : RHMonoBehaviour
                 if (type == RewardType.Material)
                 {
                     var data = MaterialTable.GetData(id);
-                    if ((bool)data)
+                    if (data)
                     {
                         str = data.IconFileName;
                     }
@@ -79,7 +79,7 @@ public class BoxResultObject : RHMonoBehaviour
                 else if (type == RewardType.Potion)
                 {
                     var data = PotionTable.GetData(id);
-                    if ((bool)data)
+                    if (data)
                     {
                         str = data.IconFileName;
                     }
@@ -87,7 +87,7 @@ public class BoxResultObject : RHMonoBehaviour
                 else if( type == RewardType.Item)
                 {
                     var data = ItemTable.GetData(id);
-                    if ((bool)data)
+                    if (data)
                     {
                         str = data.IconFileName;
                     }

@@ -9,10 +9,10 @@ public class BuffListPopup : PopupUI
 		// A weapon can add two cells, one for its collection buff and one for max enchant.
 		foreach ( var weapon in DH_Singleton<CollectManager>.Instance.Data)
         {
-            if ((bool)weapon.Value)
+            if (weapon.Value)
             {
                 var cell = createBuffListCell();
-                if ((bool)cell)
+                if (cell)
                 {
                     cell.Show(string.Format(LangPack.Get("BuffListCellCollect"), weapon.Value.Data.name, weapon.Value.WeaponData.GetCollectBuffDesc()));
                 }
@@ -23,21 +23,21 @@ public class BuffListPopup : PopupUI
             if( weapon.Value.isMaxEnchant)
             {
                 var cell = createBuffListCell();
-                if ((bool)cell)
+                if (cell)
                 {
                     cell.Show(string.Format(LangPack.Get("BuffListCell20Enchant"), weapon.Value.Data.name, weapon.Value.WeaponData.Get20EnchantBuffDesc()));
                 }
             }
         }
 
-        if ((bool)SMUser.Instance.EquipCharacter && (bool)SMUser.Instance.EquipCharacter.equipWeapon)
+        if (SMUser.Instance.EquipCharacter && SMUser.Instance.EquipCharacter.equipWeapon)
         {
             if (0 < SMUser.Instance.EquipCharacter.equipWeapon.Skills.Count)
             {
                 for (int i = 0; i < SMUser.Instance.EquipCharacter.equipWeapon.Skills.Count; i++)
                 {
                     var cell = createBuffListCell();
-                    if ((bool)cell)
+                    if (cell)
                     {
                         // Uses an NGUI colour tag for the skill text; [-] ends the colour.
                         const string BUFF_SKILL_DESC_FORMAT = "{0} - [00b5feff] {1}[-]";
@@ -47,7 +47,7 @@ public class BuffListPopup : PopupUI
             }
         }
         
-		if ((bool)m_grid)
+		if (m_grid)
 		{
 			// Called once after all cells are added, so the grid lays them out together.
 			m_grid.reposition();
@@ -60,11 +60,11 @@ public class BuffListPopup : PopupUI
     {
         // Returns null when there is no grid or template, or when the template has no
         // BuffListCell; callers check for this and skip the entry.
-        if((bool)m_grid && (bool)m_grid.scrollViewItem)
+        if(m_grid && m_grid.scrollViewItem)
         {
             var obj = Instantiate(m_grid.scrollViewItem);
             var cell = obj.GetComponent<BuffListCell>();
-            if((bool)cell)
+            if(cell)
             {
                 // Cells are parented to the grid with unit scale, so the grid's scale is not
                 // applied twice.

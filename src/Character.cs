@@ -14,27 +14,27 @@ public class Character : Nullable
 
 	public int Attack
 	{
-		get { return AwakenData ? (int)(BASE_ATTACK + AwakenData.TotalAttack) : BASE_ATTACK; }
+		get { return AwakenData ? BASE_ATTACK + AwakenData.TotalAttack : BASE_ATTACK; }
 	}
 
 	public float AttackSpeed
 	{
-		get { return AwakenData ? (float)(BASE_ATTACK_SPEED + AwakenData.TotalAttackSpeed) : BASE_ATTACK_SPEED; }
+		get { return AwakenData ? BASE_ATTACK_SPEED + AwakenData.TotalAttackSpeed : BASE_ATTACK_SPEED; }
 	}
 
 	public long HP
 	{
-		get { return AwakenData ? (long)(BASE_HP + AwakenData.TotalHP) : BASE_HP; }
+		get { return AwakenData ? BASE_HP + AwakenData.TotalHP : BASE_HP; }
 	}
 
 	public float CriticalDamage
 	{
-		get { return AwakenData ? (float)(BASE_CRITICAL_DAMAGE + AwakenData.TotalCriticalDamage) : BASE_CRITICAL_DAMAGE; }
+		get { return AwakenData ? BASE_CRITICAL_DAMAGE + AwakenData.TotalCriticalDamage : BASE_CRITICAL_DAMAGE; }
 	}
 
 	public float CriticalRate
 	{
-		get { return AwakenData ? (float)(BASE_CRITICAL_RATE + AwakenData.TotalCriticalRate) : BASE_CRITICAL_RATE; }
+		get { return AwakenData ? BASE_CRITICAL_RATE + AwakenData.TotalCriticalRate : BASE_CRITICAL_RATE; }
 	}
 
 	public int AttackEnchant { get; protected set; }

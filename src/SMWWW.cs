@@ -17,7 +17,7 @@ public class SMWWW : MonoBehaviour
 		if (s_instance == null)
 		{
 			GameObject prefab = ResourcesManager.LoadAsset<GameObject>(AssetManager.AssetBundleType.None, "SM/SMWWW");
-			GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+			GameObject obj = GameObject.Instantiate(prefab);
 			s_instance = obj.GetComponent<SMWWW>();
 		}
 	}

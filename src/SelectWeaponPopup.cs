@@ -39,7 +39,7 @@ public class SelectWeaponPopup : PopupUI {
 				list.Add(m_datas[i]);
 			}
 		}
-		InventoryRowCell cell = go.GetComponent<InventoryRowCell>() as InventoryRowCell;
+		InventoryRowCell cell = go.GetComponent<InventoryRowCell>();
 		if (cell) {
 			cell.Show(list, isSelectWeapon, Select);
 		}
@@ -78,7 +78,7 @@ public class SelectWeaponPopup : PopupUI {
 
 	public override void SetPopupInfo(PopupType popupType, PopupData popupData, Action okAction = null,
 		Action cancelAction = null, object param = null) {
-		SelectWeaponPopupData data = popupData is SelectWeaponPopupData ? (popupData as SelectWeaponPopupData) : null;
+		SelectWeaponPopupData data = popupData as SelectWeaponPopupData;
 		m_popupData = data;
 		if (data != null) {
 			if (data.towerData != null) {

@@ -77,16 +77,16 @@ using System;
  
      void setDatas( JSONObject data )
      {
-         Attack = (int)data.GetInt( "Attack" );
-         AttackSpeed = (float)data.GetFloat( "AttackSpeed" );
+         Attack = data.GetInt( "Attack" );
+         AttackSpeed = data.GetFloat( "AttackSpeed" );
  
-         HP = (long)data.GetLong( "Hp" );
+         HP = data.GetLong( "Hp" );
  
-         DropMinGold = (int)data.GetInt( "DropMinGold" );
-         DropMaxGold = (int)data.GetInt( "DropMaxGold" );
+         DropMinGold = data.GetInt( "DropMinGold" );
+         DropMaxGold = data.GetInt( "DropMaxGold" );
  
-         DropMinDia = (int)data.GetInt( "DropMinDia" );
-         DropMaxDia = (int)data.GetInt( "DropMaxDia" );
+         DropMinDia = data.GetInt( "DropMinDia" );
+         DropMaxDia = data.GetInt( "DropMaxDia" );
  
          // The five box arrays below are parallel by index; GetReward reads DropBoxRewardTypes,
          // DropBoxRewardIds and DropBoxIds at each index of DropBoxRates.

@@ -46,7 +46,7 @@ public class UnitEffectManager : RHMonoBehaviour
 		if(skillData)
 		{
 			GameObject prefab = ResourcesManager.LoadAsset<GameObject>(AssetManager.AssetBundleType.None, string.Format("SM/Effect/{0}", skillData.Model));
-			GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+			GameObject obj = GameObject.Instantiate(prefab);
 			SkillEffect effect = obj.GetComponent<SkillEffect>();
 			if (effect)
 			{
@@ -87,7 +87,7 @@ public class UnitEffectManager : RHMonoBehaviour
 	SkillEffect createCriticalEffect()
 	{
 		GameObject prefab = ResourcesManager.LoadAsset<GameObject>(AssetManager.AssetBundleType.None, "SM/Effect/CriticalEffect");
-		GameObject obj = GameObject.Instantiate(prefab) as GameObject;
+		GameObject obj = GameObject.Instantiate(prefab);
 		SkillEffect effect = obj.GetComponent<SkillEffect>();
 		if (effect)
 		{

@@ -139,7 +139,7 @@ public class WeaponEnchantPopup : PopupUI {
     /// </summary>
     MaterialCell createMaterialCell() {
         if (m_listItemObject && m_gird) {      
-            GameObject listItem = Instantiate(m_listItemObject) as GameObject;
+            GameObject listItem = Instantiate(m_listItemObject);
             MaterialCell listItemComponent = listItem.GetComponent<MaterialCell>();
             
             if (listItemComponent) {
