@@ -7,25 +7,25 @@ public class BuffListPopup : PopupUI
     public override void SetPopupInfo(PopupType popupType, PopupData popupData, System.Action okAction = null, System.Action cancelAction = null, object param = null)
     {
 		// A weapon can add two cells, one for its collection buff and one for max enchant.
-		foreach ( var weapon in DH_Singleton<CollectManager>.Instance.Data)
+		foreach ( var pair in DH_Singleton<CollectManager>.Instance.Data)
         {
-            if (weapon.Value)
+            if (pair.Value)
             {
                 var cell = createBuffListCell();
                 if (cell)
                 {
-                    cell.Show(string.Format(LangPack.Get("BuffListCellCollect"), weapon.Value.Data.name, weapon.Value.WeaponData.GetCollectBuffDesc()));
+                    cell.Show(string.Format(LangPack.Get("BuffListCellCollect"), pair.Value.Data.name, pair.Value.WeaponData.GetCollectBuffDesc()));
                 }
             }
             
-            // Unlike the check above, this reads weapon.Value without a null check, so a null
+            // Unlike the check above, this reads pair.Value without a null check, so a null
             // entry here would throw.
-            if( weapon.Value.isMaxEnchant)
+            if( pair.Value.isMaxEnchant)
             {
                 var cell = createBuffListCell();
                 if (cell)
                 {
-                    cell.Show(string.Format(LangPack.Get("BuffListCell20Enchant"), weapon.Value.Data.name, weapon.Value.WeaponData.Get20EnchantBuffDesc()));
+                    cell.Show(string.Format(LangPack.Get("BuffListCell20Enchant"), pair.Value.Data.name, pair.Value.WeaponData.Get20EnchantBuffDesc()));
                 }
             }
         }

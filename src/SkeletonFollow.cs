@@ -31,9 +31,9 @@ public class SkeletonFollow : MonoBehaviour
 			m_spineTrans = m_spine.transform;
 		}
 
-		var newLocalPosition = m_spineTrans.TransformPoint(new Vector3(bone.worldX, 0, 0));
-		newLocalPosition.y = m_trans.position.y;
-		newLocalPosition.z = m_spineTrans.position.z;
-		m_trans.position = newLocalPosition;
+		var newPosition = m_spineTrans.TransformPoint(new Vector3(bone.worldX, 0, 0));
+		newPosition.y = m_trans.position.y;
+		newPosition.z = m_spineTrans.position.z;
+		m_trans.position = newPosition;
 	}
 }
